@@ -65,7 +65,7 @@ namespace NMJToolbox
             // 
             // sqLiteConnection1
             // 
-            this.sqLiteConnection1.DefaultTimeout = ((long)(30));
+            this.sqLiteConnection1.DefaultTimeout = 30;
             // 
             // grpOutput
             // 

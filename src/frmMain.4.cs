@@ -544,7 +544,7 @@ namespace NMJToolbox
 			// Only the first character of the version string is taken as the major number and only
 			// the single character after the first '.' as the minor number, so "1.8.0" gives 1 and
 			// 8. Any minor other than 8 is rejected, either as too old or as a newer major line.
-			if ((iMajor < 1) || ((iMajor >= 1) && (iMinor < 8)))
+			if ((iMajor < 1) || ((iMajor == 1) && (iMinor < 8)))
 			{
 				MessageBox.Show("Your DB version (" + sVersion + ") is lower than the minimum\n"
 				                + "version (1.8.0) that this version of NMJToolbox\n"

@@ -54,7 +54,7 @@ namespace NMJToolbox
             {
                 string sVer;
                 string sAPP = Application.ExecutablePath;
-                sAPP = sAPP.Substring(0, sAPP.LastIndexOf("\\"));
+                sAPP = sAPP.Substring(0, sAPP.LastIndexOf(Path.DirectorySeparatorChar));
                 sAPP = sAPP + "\\MediaInfo.dll";
                 if (File.Exists(sAPP))
                 {

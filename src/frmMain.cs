@@ -508,7 +508,7 @@ namespace NMJToolbox
 			DialogResult res = openFileDialog1.ShowDialog();
 			if (res == DialogResult.OK)
 			{
-				tbDBPath.Text = openFileDialog1.FileName;
+				tbDBPath.Text = openFileDialog1.FileName.Replace("/", "\\");
 				if (tbDBPath.Text != "")
 				{
 					tabControl1.SelectedIndex = 0;

@@ -1,0 +1,10 @@
+using System.Windows.Forms;
+
+namespace NMJToolbox
+{
+    // Declared with the members frmMain uses; the dialog itself is written by its own issue.
+    public class CheckIntegrity : Form
+    {
+        public string sDBPath;
+    }
+}

@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace NMJToolbox
+{
+    // Declared with the members frmMain uses; the dialog itself is written by its own issue.
+    public class frmScan : Form
+    {
+        public string DBPath;
+        public string ScanPath;
+    }
+}
