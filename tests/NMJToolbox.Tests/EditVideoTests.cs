@@ -1,0 +1,119 @@
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+using Xunit;
+
+namespace NMJToolbox.Tests
+{
+    /// <summary>Jobs 19 and 20: edit a show (frmVideoEdit) and an episode (frmEditEpisode).</summary>
+    public class EditVideoTests
+    {
+        private static DataGridView Fields(Form f)
+        {
+            return Priv.Get<DataGridView>(f, "dgFields");
+        }
+
+        private static void Edit(frmMain main, int tab, int row)
+        {
+            Ui.Run(() => Priv.Get<TabControl>(main, "tabControl1").SelectedIndex = tab);
+            MainWindow.SelectRow(main, row);
+            Ui.Run(() => Priv.Click(main, "btEditVideo_Click"));
+        }
+
+        [Fact]
+        public void EditShow_CancelKeepsTheRowAndOKWritesRowSynopsisMovieTitleAndIndex()
+        {
+            using (TestDb db = new TestDb())
+            {
+                // The grid reads RATING as a number (8.7): a write-back after Cancel would show here.
+                db.Exec("UPDATE SHOW SET RATING='8.70' WHERE SHOW_ID=1");
+                frmMain main = MainWindow.Open(db);
+                Ui.When<frmVideoEdit>(f => { Fields(f)[1, 1].Value = "Gone"; Priv.Get<Button>(f, "btCancel").PerformClick(); });
+                Edit(main, 0, 0);
+                Assert.Equal("The Matrix|8.70", db.Scalar("SELECT TITLE || '|' || RATING FROM SHOW WHERE SHOW_ID=1"));
+
+                Ui.When<frmVideoEdit>(f =>
+                {
+                    Assert.Equal("SHOW_TYPE", Fields(f)[0, 17].Value);
+                    Assert.True(Fields(f).Rows[0].ReadOnly);
+                    Assert.Equal("A hacker learns the truth.", Priv.Get<TextBox>(f, "tbSynopsis").Text);
+                    Fields(f)[1, 1].Value = "Reloaded";
+                    Fields(f)[1, 2].Value = "Reloaded";
+                    Priv.Get<TextBox>(f, "tbSynopsis").Text = "Neo's back.";
+                    Priv.Get<Button>(f, "btOK").PerformClick();
+                });
+                Edit(main, 0, 0);
+                Ui.Run(() =>
+                {
+                    Assert.Equal("Reloaded", main.dataGridView1.Rows[0].Cells[1].Value);
+                    Assert.Equal("Neo's back.", Priv.Get<TextBox>(main, "txtShowSynopsis").Text);
+                });
+                Assert.Equal("Reloaded|Reloaded", db.Scalar("SELECT TITLE || '|' || SEARCH_TITLE FROM SHOW WHERE SHOW_ID=1"));
+                Assert.Equal("Reloaded|Reloaded", db.Scalar("SELECT TITLE || '|' || SEARCH_TITLE FROM VIDEO WHERE SHOW_ID=1"));
+                Assert.Equal("R", db.Scalar("SELECT GROUP_NAME FROM VIDEO_GROUP WHERE SHOW_ID=1"));
+                Assert.Equal("Neo&apos;s back.", db.Scalar("SELECT CONTENT FROM VIDEO_SYNOPSIS WHERE SHOW_ID=1"));
+                MainWindow.Close(main);
+            }
+        }
+
+        [Fact]
+        public void EditEpisode_ReadsMediaInfoFromTheFoundFileAndWritesTheRow()
+        {
+            using (TestDb db = new TestDb())
+            {
+                // A 32x16 YUV4MPEG2 clip of 10 frames at 5 fps: 2 seconds, made here so no encoder is needed.
+                Directory.CreateDirectory(Path.Combine(db.Root, "TV"));
+                using (FileStream clip = File.Create(Path.Combine(db.Root, "TV", "ep.y4m")))
+                {
+                    byte[] header = Encoding.ASCII.GetBytes("YUV4MPEG2 W32 H16 F5:1 Ip A1:1 C420jpeg\n");
+                    clip.Write(header, 0, header.Length);
+                    for (int i = 0; i < 10; i++)
+                    {
+                        clip.Write(Encoding.ASCII.GetBytes("FRAME\n"), 0, 6);
+                        clip.Write(new byte[32 * 16 * 3 / 2], 0, 32 * 16 * 3 / 2);
+                    }
+                }
+                db.Exec("UPDATE VIDEO SET PATH='TV/ep.y4m' WHERE VIDEO_ID=2");
+                frmMain main = MainWindow.Open(db);
+                Ui.When<frmEditEpisode>(f =>
+                {
+                    Assert.Equal("VIDEO_CODEC", Fields(f)[0, 15].Value);
+                    Priv.Get<Button>(f, "btMediaInfo").PerformClick();
+                    Fields(f)[1, 1].Value = "Pilot, Part 1";
+                    Priv.Get<Button>(f, "btOK").PerformClick();
+                });
+                Edit(main, 1, 1);
+                Ui.Run(() => Assert.Equal("Pilot, Part 1", main.dataGridView1.Rows[1].Cells[1].Value));
+                Assert.Equal("Pilot, Part 1|32|16|2.000|YUV|5.000|2|7780", db.Scalar("SELECT TITLE||'|'||WIDTH||'|'||HEIGHT||'|'||ASPECT_RATIO||'|'||VIDEO_CODEC||'|'||FPS||'|'||RUNTIME||'|'||SIZE FROM VIDEO WHERE VIDEO_ID=2"));
+                Assert.Empty(Ui.Boxes.FindAll(b => b.StartsWith("Error")));
+                MainWindow.Close(main);
+            }
+        }
+
+        // The grid's columns all hold strings, so UpdateDGRow never takes its Int64 branch: a number
+        // or an emptied number cell goes to the grid and the table as the text typed.
+        [Theory]
+        [InlineData(0, 4, "3")]
+        [InlineData(0, 8, "7.5")]
+        [InlineData(1, 18, "")]
+        public void UpdateDGRow_KeepsNumberColumnsAsTypedText(int tab, int col, string value)
+        {
+            using (TestDb db = new TestDb())
+            {
+                db.Exec("UPDATE VIDEO SET PLAY_COUNT='4'");
+                frmMain main = MainWindow.Open(db);
+                System.Action<Form> edit = f => { Fields(f)[1, col].Value = value; f.AcceptButton.PerformClick(); };
+                if (tab == 0) Ui.When<frmVideoEdit>(edit); else Ui.When<frmEditEpisode>(edit);
+                Edit(main, tab, 1);
+                string name = Ui.Run(() =>
+                {
+                    Assert.Equal(value, main.dataGridView1.Rows[1].Cells[col].Value);
+                    return main.dataGridView1.Columns[col].Name;
+                });
+                Assert.Equal(value, db.Scalar("SELECT " + name + " FROM " + (tab == 0 ? "SHOW WHERE SHOW_ID=2" : "VIDEO WHERE VIDEO_ID=2")));
+                Assert.DoesNotContain(Ui.Boxes, b => b.StartsWith("Error!"));
+                MainWindow.Close(main);
+            }
+        }
+    }
+}
