@@ -51,7 +51,7 @@ namespace NMJToolbox
                 sSQL += ParseRow();
                 sSQL += " WHERE " + dataGridView1.Columns[0].Name.ToString() + "=" +
                     dataGridView1.SelectedCells[0].Value;
-                ExecuteSQL(sSQL);
+                ExecuteSQL(sSQL, ParseRowParameters());
             }
         }
 
@@ -96,7 +96,7 @@ namespace NMJToolbox
                 sSQL += ParseRow();
                 sSQL += " WHERE " + dataGridView1.Columns[0].Name.ToString() + "=" +
                     dataGridView1.SelectedCells[0].Value;
-                ExecuteSQL(sSQL);
+                ExecuteSQL(sSQL, ParseRowParameters());
             }
         }
 
@@ -192,7 +192,7 @@ namespace NMJToolbox
                     sSQL += ParseRow();
                     sSQL += " WHERE " + dataGridView1.Columns[0].Name.ToString() + "=" +
                         dataGridView1.SelectedCells[0].Value;
-                    ExecuteSQL(sSQL);
+                    ExecuteSQL(sSQL, ParseRowParameters());
                     // Update Genre
                     DataTable dtGenreSearch = NMJCommon.GetTable("SELECT * FROM MUSIC_ATTR where MUSIC_ALBUM_ID='" +
                         dataGridView1.SelectedCells[0].Value + "' AND TYPE='GENRE'", tbDBPath.Text);
@@ -277,7 +277,7 @@ namespace NMJToolbox
                 sSQL += ParseRow();
                 sSQL += " WHERE " + dataGridView1.Columns[0].Name.ToString() + "=" +
                     dataGridView1.SelectedCells[0].Value;
-                ExecuteSQL(sSQL);
+                ExecuteSQL(sSQL, ParseRowParameters());
             }
         }
 
@@ -309,7 +309,7 @@ namespace NMJToolbox
                 sSQL += ParseRow();
                 sSQL += " WHERE " + dataGridView1.Columns[0].Name.ToString() + "=" +
                     dataGridView1.SelectedCells[0].Value;
-                ExecuteSQL(sSQL);
+                ExecuteSQL(sSQL, ParseRowParameters());
             }
         }
 
@@ -358,7 +358,7 @@ namespace NMJToolbox
                     sSQL += ParseRow();
                     sSQL += " WHERE " + dataGridView1.Columns[0].Name.ToString() + "='" +
                         dataGridView1.SelectedCells[0].Value + "'";
-                    ExecuteSQL(sSQL);
+                    ExecuteSQL(sSQL, ParseRowParameters());
                     sSQL = "UPDATE MUSIC_ATTR SET VALUE='";
                     sSQL += MakeSafe(cboTrackGenre.Text);
                     sSQL += "' WHERE MUSIC_ID='" + dataGridView1.SelectedCells[0].Value +
@@ -453,6 +453,7 @@ namespace NMJToolbox
                     dataGridView1.SelectedCells[0].Value + "', '" + sPlot + "')";
 
             this.ExecuteSQL(sSQL);
+            bEpisodePlotExists = true;
         }
 
         private void cboDestination_SelectedIndexChanged(object sender, EventArgs e)
@@ -632,6 +633,7 @@ namespace NMJToolbox
             
 
             this.ExecuteSQL(sSQL);
+            bShowPlotExists = true;
         }
 
         private void ReadShowPlot()

@@ -297,13 +297,13 @@ namespace NMJToolbox
 				string strSQL = "SELECT " + strSQL1 + " FROM " + sDBSection;
 				bool blGenreParam = false;
 				
-				// Filter entry 0 means no filter. Entry 1 lists shows that have no video_genre row
-				// at all. Any later entry is a genre name.
-				if (cboGenreFilter.SelectedIndex == 1 && cboGenreFilter.Text != "")
+				// Filter entry 0 means no filter. Entry 1 lists the shows, or on the episode tab the
+				// episodes, whose show has no video_genre row at all. Any later entry is a genre name.
+				if (cboGenreFilter.SelectedIndex == 1 && cboGenreFilter.Text != "" && tabControl1.SelectedIndex < 2)
 				{
-					strSQL = "select show.* from show " +
+					strSQL = "select " + sDBSection + ".* from " + sDBSection + " " +
 						"left outer join video_genre on " +
-						"show.show_id=video_genre.video_show_id " +
+						sDBSection + ".show_id=video_genre.video_show_id " +
 						"where video_genre.video_genre_id is null;";
 				}
 				else if (cboGenreFilter.SelectedIndex > 0 && cboGenreFilter.Text != "")
