@@ -397,7 +397,7 @@ namespace NMJToolbox
 
         private void button2_Click_1(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start("http://www.networkedmediatank.com/showthread.php?tid=46103");
+            try { System.Diagnostics.Process.Start("http://www.networkedmediatank.com/showthread.php?tid=46103"); } catch (System.ComponentModel.Win32Exception) { }
         }
 
         private void ReadPlot()
@@ -462,7 +462,7 @@ namespace NMJToolbox
             {
                 if (ParseDBName())
                 {
-                    DriveInfo di = new DriveInfo(sPath);
+                    DriveInfo di = new DriveInfo(Path.GetFullPath(sPath));
                     if (di.DriveType.ToString().ToUpper() == "FIXED")
                         MessageBox.Show("Please check the drive letter in `Actual NMT Drive' \nto " +
                             "make sure it points to the drive that \nactually contains your media",

@@ -517,14 +517,14 @@ namespace NMJToolbox
 			aPath = aPath.Replace("/", "\\");
 			if (File.Exists(aPath))
 			{
-				Process.Start(aPath);
+				try { Process.Start(Path.GetFullPath(aPath)); } catch (Win32Exception) { }
 			}
 			else
 			{
 				aPath = sPath + "\\" + dataGridView1.SelectedCells[4].Value.ToString();
 				aPath = aPath.Replace("/", "\\");
 				if (File.Exists(aPath))
-				{ Process.Start(aPath); }
+				{ try { Process.Start(Path.GetFullPath(aPath)); } catch (Win32Exception) { } }
 				else
 				{ MessageBox.Show("The video to be played cannot be found.\n" + aPath, "Playback Error", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);}
 			}
@@ -604,9 +604,9 @@ namespace NMJToolbox
 					if ((dataGridView1.SelectedCells[sColumn].Value.ToString() == "" )
 					    || (chkOrigImageName.Checked == true))
 					{
-						// The name is the part after the last backslash of the first dropped file;
-						// a stored database value is cut after its last forward slash instead.
-						tPath = filenames[0].Substring(filenames[0].LastIndexOf("\\")+1);
+						// The name is the part after the last backslash or slash of the first dropped
+						// file; a stored database value is cut after its last forward slash instead.
+						tPath = filenames[0].Substring(filenames[0].LastIndexOfAny(new char[] { '\\', '/' })+1);
 					}
 					else
 					{
@@ -622,12 +622,12 @@ namespace NMJToolbox
 			if (cboDestination.SelectedIndex==0)
 			{
 				// For the media folder destination the stored path starts at "nmj_database\media".
-				// Otherwise the first three characters, a drive root such as "E:\", are dropped.
+				// Otherwise the drive root in the Actual NMT Drive box, such as "E:\", is dropped.
 				dbPath = sPath.Substring(sPath.IndexOf("nmj_database\\media"));
 			}
 			else
 			{
-				dbPath = sPath.Substring(3);
+				dbPath = sPath.Substring(cboActualDrive.Text.Length);
 			}
 			dbPath = dbPath.Replace("\\","/");
 			return dbPath;
@@ -866,7 +866,7 @@ namespace NMJToolbox
 			Command+="&currency_code=";
 			Command+= cur;
 			Command+="&bn=PP%2dDonationsBF";
-			Process.Start(Command);
+			try { Process.Start(Command); } catch (Win32Exception) { }
 		}
 		
 		private void ReadGenres()
