@@ -51,7 +51,7 @@ namespace NMJToolbox
                 sSQL += ParseRow();
                 sSQL += " WHERE " + dataGridView1.Columns[0].Name.ToString() + "=" +
                     dataGridView1.SelectedCells[0].Value;
-                ExecuteSQL(sSQL);
+                ExecuteSQL(sSQL, ParseRowParameters());
             }
         }
 
@@ -96,7 +96,7 @@ namespace NMJToolbox
                 sSQL += ParseRow();
                 sSQL += " WHERE " + dataGridView1.Columns[0].Name.ToString() + "=" +
                     dataGridView1.SelectedCells[0].Value;
-                ExecuteSQL(sSQL);
+                ExecuteSQL(sSQL, ParseRowParameters());
             }
         }
 
@@ -192,7 +192,7 @@ namespace NMJToolbox
                     sSQL += ParseRow();
                     sSQL += " WHERE " + dataGridView1.Columns[0].Name.ToString() + "=" +
                         dataGridView1.SelectedCells[0].Value;
-                    ExecuteSQL(sSQL);
+                    ExecuteSQL(sSQL, ParseRowParameters());
                     // Update Genre
                     DataTable dtGenreSearch = NMJCommon.GetTable("SELECT * FROM MUSIC_ATTR where MUSIC_ALBUM_ID='" +
                         dataGridView1.SelectedCells[0].Value + "' AND TYPE='GENRE'", tbDBPath.Text);
@@ -277,7 +277,7 @@ namespace NMJToolbox
                 sSQL += ParseRow();
                 sSQL += " WHERE " + dataGridView1.Columns[0].Name.ToString() + "=" +
                     dataGridView1.SelectedCells[0].Value;
-                ExecuteSQL(sSQL);
+                ExecuteSQL(sSQL, ParseRowParameters());
             }
         }
 
@@ -309,7 +309,7 @@ namespace NMJToolbox
                 sSQL += ParseRow();
                 sSQL += " WHERE " + dataGridView1.Columns[0].Name.ToString() + "=" +
                     dataGridView1.SelectedCells[0].Value;
-                ExecuteSQL(sSQL);
+                ExecuteSQL(sSQL, ParseRowParameters());
             }
         }
 
@@ -358,7 +358,7 @@ namespace NMJToolbox
                     sSQL += ParseRow();
                     sSQL += " WHERE " + dataGridView1.Columns[0].Name.ToString() + "='" +
                         dataGridView1.SelectedCells[0].Value + "'";
-                    ExecuteSQL(sSQL);
+                    ExecuteSQL(sSQL, ParseRowParameters());
                     sSQL = "UPDATE MUSIC_ATTR SET VALUE='";
                     sSQL += MakeSafe(cboTrackGenre.Text);
                     sSQL += "' WHERE MUSIC_ID='" + dataGridView1.SelectedCells[0].Value +
@@ -397,7 +397,7 @@ namespace NMJToolbox
 
         private void button2_Click_1(object sender, EventArgs e)
         {
-            System.Diagnostics.Process.Start("http://www.networkedmediatank.com/showthread.php?tid=46103");
+            try { System.Diagnostics.Process.Start("http://www.networkedmediatank.com/showthread.php?tid=46103"); } catch (System.ComponentModel.Win32Exception) { }
         }
 
         private void ReadPlot()
@@ -453,6 +453,7 @@ namespace NMJToolbox
                     dataGridView1.SelectedCells[0].Value + "', '" + sPlot + "')";
 
             this.ExecuteSQL(sSQL);
+            bEpisodePlotExists = true;
         }
 
         private void cboDestination_SelectedIndexChanged(object sender, EventArgs e)
@@ -461,7 +462,7 @@ namespace NMJToolbox
             {
                 if (ParseDBName())
                 {
-                    DriveInfo di = new DriveInfo(sPath);
+                    DriveInfo di = new DriveInfo(Path.GetFullPath(sPath));
                     if (di.DriveType.ToString().ToUpper() == "FIXED")
                         MessageBox.Show("Please check the drive letter in `Actual NMT Drive' \nto " +
                             "make sure it points to the drive that \nactually contains your media",
@@ -632,6 +633,7 @@ namespace NMJToolbox
             
 
             this.ExecuteSQL(sSQL);
+            bShowPlotExists = true;
         }
 
         private void ReadShowPlot()
