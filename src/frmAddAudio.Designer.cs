@@ -143,7 +143,7 @@ namespace NMJToolbox
             this.groupBox2.Size = new System.Drawing.Size(424, 212);
             this.groupBox2.TabIndex = 1;
             this.groupBox2.TabStop = false;
-            this.groupBox2.Text = "Tracks (edit a track number in its cell)";
+            this.groupBox2.Text = "Tracks (click a selected track number to change it)";
             // 
             // dgFileList
             // 

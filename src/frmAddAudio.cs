@@ -60,7 +60,12 @@ namespace NMJToolbox
             if (sMode == "Add Track")
             {
                 // From the track tab the main window's album boxes may still show another album:
-                // the album's own ARTIST and GENRE rows come first.
+                // the album's own rows come first.
+                DateTime dtStored;
+                if (DateTime.TryParse(Convert.ToString(NMJCommon.GetDBObject("SELECT RELEASE_DATE FROM MUSIC_ALBUM WHERE MUSIC_ALBUM_ID=@AlbumID", sDBPath, new SQLiteParameter("@AlbumID", sAlbumID))), out dtStored))
+                {
+                    dtReleaseDate = dtStored;
+                }
                 sAlbumArtist = Convert.ToString(NMJCommon.GetDBObject("SELECT VALUE FROM MUSIC_ATTR WHERE MUSIC_ID IS NULL AND MUSIC_ALBUM_ID=@AlbumID AND TYPE='ARTIST'", sDBPath, new SQLiteParameter("@AlbumID", sAlbumID)) ?? sAlbumArtist);
                 sGenre = Convert.ToString(NMJCommon.GetDBObject("SELECT VALUE FROM MUSIC_ATTR WHERE MUSIC_ID IS NULL AND MUSIC_ALBUM_ID=@AlbumID AND TYPE='GENRE'", sDBPath, new SQLiteParameter("@AlbumID", sAlbumID)) ?? sGenre);
                 tbTitle.Enabled = false;
@@ -76,7 +81,7 @@ namespace NMJToolbox
                 cboGenre.SelectedIndex = 0;
             }
             // 9998-01-01 stands for no date, as in the main window.
-            dtRelease.Value = dtReleaseDate < dtRelease.MinDate ? new DateTime(9998, 1, 1) : dtReleaseDate;
+            dtRelease.Value = dtReleaseDate < dtRelease.MinDate || dtReleaseDate > dtRelease.MaxDate ? new DateTime(9998, 1, 1) : dtReleaseDate;
             UpdateList();
         }
 

@@ -114,7 +114,9 @@ namespace NMJToolbox.Tests
                 string added = Wav(db.Root + "/Music/Abbey/03.wav", "Oh Darling");
                 frmMain main = Run(db, 3, 0, "btAddMedia_Click", f =>
                 {
+                    // From the track tab the dialog shows the album's own artist and date.
                     Assert.Equal("The Beatles", Priv.Get<ComboBox>(f, "cboArtist").Text);
+                    Assert.Equal(new DateTime(1969, 9, 26), Priv.Get<DateTimePicker>(f, "dtRelease").Value);
                     AddFiles(f, added);
                     Priv.Get<DataGridView>(f, "dgFileList").CurrentCell = Priv.Get<DataGridView>(f, "dgFileList")[2, 0];
                     Ui.Answer("Yes");
