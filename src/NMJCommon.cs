@@ -4,6 +4,7 @@ using System.Data;
 using System.Data.SQLite;
 using System.Drawing;
 using System.IO;
+using System.Net;
 using System.Text;
 using System.Windows.Forms;
 using Ini;
@@ -240,9 +241,27 @@ namespace NMJToolbox
             throw new NotImplementedException();
         }
 
+        /// <summary>
+        /// The image at the address, or null when it cannot be fetched or read as an image.
+        /// </summary>
         public static Image DownloadImage(string sURL)
         {
-            throw new NotImplementedException();
+            try
+            {
+                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(sURL);
+                using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+                using (Stream stream = response.GetResponseStream())
+                {
+                    // GDI+ reads from the stream for the image's whole life, so it gets a copy it keeps.
+                    MemoryStream msImage = new MemoryStream();
+                    stream.CopyTo(msImage);
+                    return Image.FromStream(msImage);
+                }
+            }
+            catch (Exception)
+            {
+                return null;
+            }
         }
         #endregion
     }
