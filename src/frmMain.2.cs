@@ -151,7 +151,7 @@ namespace NMJToolbox
                     // changes when the clock does, the loop can spin for up to a second.
                     sSavePath = path.Substring(0, path.LastIndexOf(".jpg")) + DateTime.Now.ToString("hhmmssms") + ".jpg";
                 }
-                img.Save(sSavePath, jpegCodec, encoderParams);
+                img.Save(Path.GetFullPath(sSavePath), jpegCodec, encoderParams);
             }
             catch (Exception ex)
             {

@@ -347,7 +347,7 @@ namespace NMJToolbox
                             DataSet dsSearchResult = new DataSet();
                             if (dataGridView1.SelectedCells[21].Value.ToString() != "")
                             {
-                                dsSearchResult = TheTVDB.TVDBSearch(true, dataGridView1.SelectedCells[21].Value.ToString(), NMJCommon.GetParam("Language", "").Substring(0, 2));
+                                dsSearchResult = TheTVDB.TVDBSearch(true, dataGridView1.SelectedCells[21].Value.ToString(), NMJCommon.GetParam("Language", "en-GB").Substring(0, 2));
                             }
                             else
                             {
@@ -467,7 +467,7 @@ namespace NMJToolbox
                         sSQL += ParseRow();
 
                         sSQL = sSQL + " WHERE " + dataGridView1.Columns[0].Name.ToString() + "=" + dataGridView1.SelectedCells[0].Value;
-                        ExecuteSQL(sSQL);
+                        ExecuteSQL(sSQL, ParseRowParameters());
 
                         frmImg.Close();
                         frmImg.Dispose();
