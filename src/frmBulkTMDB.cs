@@ -29,9 +29,9 @@ namespace NMJToolbox
 
         private void btCancel_Click(object sender, EventArgs e)
         {
-            // The form is hidden, not closed, so its state and connection string stay for the next
-            // time it is shown.
-            this.Hide();
+            // A modal form is hidden, not disposed, when closed, so its state and connection string
+            // stay for the next time it is shown. (Mono leaves the main window disabled after Hide.)
+            this.Close();
         }
 
         private void button2_Click(object sender, EventArgs e)

@@ -54,7 +54,8 @@ namespace NMJToolbox
 			} else {
 				sWallPath = "";
 			}
-			this.Hide();
+			// Closing a modal form keeps it for the caller; Mono leaves the main window disabled after Hide.
+			this.Close();
 		}
 
 		private void frmSelectShowImages_Shown(object sender, System.EventArgs e)
@@ -241,7 +242,7 @@ namespace NMJToolbox
 			sThumbPath = "";
 			sPostPath = "";
 			sWallPath = "";
-			this.Hide();
+			this.Close();
 		}
 
 		private void frmSelectShowImages_Resize(object sender, System.EventArgs e)

@@ -96,6 +96,7 @@ namespace NMJToolbox.Tests
                 Assert.StartsWith("The crew of a commercial", db.Scalar("SELECT CONTENT FROM VIDEO_SYNOPSIS WHERE SHOW_ID=3"));
                 Assert.Equal("Lost Season 1|Unknown", string.Join("|", db.Query("SELECT TITLE FROM SHOW WHERE SHOW_ID IN (2, 4)").Rows.Cast<System.Data.DataRow>().Select(r => r[0])));
                 Ui.Run(() => Assert.Equal("The Matrix", main.dataGridView1[1, 0].Value));
+                Assert.True(main.Enabled);
                 MainWindow.Close(main);
             }
         }
@@ -151,6 +152,7 @@ namespace NMJToolbox.Tests
 
                 Assert.Equal("nmj_database/media/video/poster/matrix-poster-1.jpg|nmj_database/media/video/thumbnail/matrix-poster-2.jpg|"
                     + "nmj_database/media/video/wallpaper/matrix-backdrop-1.jpg|The Matrix", Row(db, 1, "DETAIL_POSTER, THUMBNAIL, WALLPAPER, TITLE"));
+                Assert.True(main.Enabled);
                 string video = Path.Combine(db.Root, "nmj_database", "media", "video");
                 using (Image poster = Image.FromFile(Path.Combine(video, "poster", "matrix-poster-1.jpg")))
                 using (Image wall = Image.FromFile(Path.Combine(video, "wallpaper", "matrix-backdrop-1.jpg")))
