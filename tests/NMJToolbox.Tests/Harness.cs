@@ -142,7 +142,8 @@ namespace NMJToolbox.Tests
                 if (handler != null)
                 {
                     handled.Add(form);
-                    handler(form);
+                    // Posted, so a message box the handler raises is answered by a later tick.
+                    host.BeginInvoke((MethodInvoker)(() => handler(form)));
                 }
             }
         }
