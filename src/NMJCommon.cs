@@ -226,19 +226,64 @@ namespace NMJToolbox
         #endregion
 
         #region written by later issues
+        /// <summary>
+        /// Files the cast that the movie database gives for the movie (its numeric id) under the show
+        /// and each of its videos: one VIDEO_PERSON row per name, and per person one VIDEO_ATTR row for
+        /// the show and one for each video, with the job upper-cased as TYPE ("ACTOR", "DIRECTOR") and
+        /// the character as VALUE. An empty movie id adds nothing.
+        /// </summary>
         public static void AddCast(string sMovieID, string sShowID, ArrayList alVideoIDs, string sDBPath)
         {
-            throw new NotImplementedException();
+            if (sMovieID == "")
+            {
+                return;
+            }
+            DataSet dsMovie = new DataSet();
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create("http://api.themoviedb.org/2.1/Movie.getInfo/" + GetParam("Language", "en") + "/xml/YOUR_TMDB_API_KEY/" + sMovieID);
+            using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+            using (StreamReader reader = new StreamReader(response.GetResponseStream()))
+            {
+                dsMovie.ReadXml(reader);
+            }
+            if (!dsMovie.Tables.Contains("person"))
+            {
+                return;
+            }
+            const string sInsert = "INSERT INTO VIDEO_ATTR (VIDEO_ID, SHOW_ID, TYPE, VALUE, VIDEO_PERSON_ID) VALUES (@VideoID, @ShowID, @Type, @Value, @PersonID)";
+            foreach (DataRow drPerson in dsMovie.Tables["person"].Rows)
+            {
+                string sName = drPerson["name"].ToString();
+                ExecuteSQL("INSERT INTO VIDEO_PERSON (NAME) SELECT @Name WHERE NOT EXISTS (SELECT 1 FROM VIDEO_PERSON WHERE NAME=@Name)", sDBPath, new SQLiteParameter("@Name", sName));
+                object oPersonID = GetDBObject("SELECT VIDEO_PERSON_ID FROM VIDEO_PERSON WHERE NAME=@Name", sDBPath, new SQLiteParameter("@Name", sName));
+                ArrayList alOwners = new ArrayList { DBNull.Value };
+                alOwners.AddRange(alVideoIDs);
+                foreach (object oVideoID in alOwners)
+                {
+                    ExecuteSQL(sInsert, sDBPath, new SQLiteParameter("@VideoID", oVideoID), new SQLiteParameter("@ShowID", sShowID),
+                        new SQLiteParameter("@Type", drPerson["job"].ToString().ToUpper()), new SQLiteParameter("@Value", drPerson["character"].ToString()),
+                        new SQLiteParameter("@PersonID", oPersonID));
+                }
+            }
         }
 
+        /// <summary>
+        /// Removes the cast rows AddCast wrote for one video of the show.
+        /// </summary>
         public static void DeleteCast(string sShowID, string sVideoID, string sDBPath)
         {
-            throw new NotImplementedException();
+            ExecuteSQL("DELETE FROM VIDEO_ATTR WHERE SHOW_ID=@ShowID AND VIDEO_ID=@VideoID AND VIDEO_PERSON_ID IS NOT NULL", sDBPath,
+                new SQLiteParameter("@ShowID", sShowID), new SQLiteParameter("@VideoID", sVideoID));
         }
 
+        /// <summary>
+        /// Gives the show the genre in VIDEO_GENRE, once. "No Genre" is the main window's filter for
+        /// shows without a VIDEO_GENRE row, so it writes nothing. VIDEO_GENRE keeps no show type.
+        /// </summary>
         public static void AddGenre(string sGenre, string sShowID, string sShowType, string sDBPath)
         {
-            throw new NotImplementedException();
+            ExecuteSQL("INSERT INTO VIDEO_GENRE (VIDEO_SHOW_ID, GENRE) SELECT @ShowID, @Genre WHERE @Genre <> 'No Genre' AND NOT EXISTS " +
+                "(SELECT 1 FROM VIDEO_GENRE WHERE VIDEO_SHOW_ID=@ShowID AND GENRE=@Genre)", sDBPath,
+                new SQLiteParameter("@ShowID", sShowID), new SQLiteParameter("@Genre", sGenre));
         }
 
         /// <summary>

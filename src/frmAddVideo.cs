@@ -74,7 +74,7 @@ namespace NMJToolbox
             DialogResult result = openFileDialog1.ShowDialog();
             if (result == DialogResult.OK)
             {
-                foreach (string sFileName in openFileDialog1.FileNames)
+                foreach (string sFileName in Array.ConvertAll(openFileDialog1.FileNames, sName => sName.Replace("/", @"\")))
                 {
                     if (sFileName != "" && sFileName.Contains(sMediaPath))
                     {
@@ -272,7 +272,7 @@ namespace NMJToolbox
             {
                 try
                 {
-                    oMediaInfo.Open(sVideoPath);
+                    oMediaInfo.Open(Path.GetFullPath(sVideoPath));
                     oMediaInfo.Option("Complete", "1");
 
                     alMediaInfo.Add(EscapeSql(oMediaInfo.Get(StreamKind.Video, 0, "Width")));
@@ -1081,6 +1081,7 @@ namespace NMJToolbox
                     }
                     tsLabel.Text = "Updating GENRE";
                     statusStrip1.Update();
+                    NMJCommon.AddGenre(cboGenre.SelectedItem.ToString(), sShowID, cboVidType.SelectedIndex.ToString(), sDBPath);
                     if (progressBar1.Value < progressBar1.Maximum)
                     {
                         progressBar1.Value = progressBar1.Value + 1;
