@@ -1098,6 +1098,7 @@ namespace NMJToolbox
             }
 
             tsLabel.Text = "";
+            OKPressed = Completed;
             if (Completed == true)
             {
                 this.Close();
@@ -1523,6 +1524,7 @@ namespace NMJToolbox
             }
 
             tsLabel.Text = "";
+            OKPressed = Completed;
             if (Completed == true)
             {
                 this.Close();
