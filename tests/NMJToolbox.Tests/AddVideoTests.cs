@@ -20,7 +20,7 @@ namespace NMJToolbox.Tests
         }
 
         /// <summary>A 32x16 YUV4MPEG2 clip of 10 frames at 5 fps (2 seconds, 7780 bytes) that MediaInfo reads.</summary>
-        private static string Clip(TestDb db, string name)
+        internal static string Clip(TestDb db, string name)
         {
             string path = Path.Combine(db.Root, name);
             Directory.CreateDirectory(Path.GetDirectoryName(path));

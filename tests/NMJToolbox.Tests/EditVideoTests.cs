@@ -1,5 +1,4 @@
 using System.IO;
-using System.Text;
 using System.Windows.Forms;
 using Xunit;
 
@@ -61,18 +60,7 @@ namespace NMJToolbox.Tests
         {
             using (TestDb db = new TestDb())
             {
-                // A 32x16 YUV4MPEG2 clip of 10 frames at 5 fps: 2 seconds, made here so no encoder is needed.
-                Directory.CreateDirectory(Path.Combine(db.Root, "TV"));
-                using (FileStream clip = File.Create(Path.Combine(db.Root, "TV", "ep.y4m")))
-                {
-                    byte[] header = Encoding.ASCII.GetBytes("YUV4MPEG2 W32 H16 F5:1 Ip A1:1 C420jpeg\n");
-                    clip.Write(header, 0, header.Length);
-                    for (int i = 0; i < 10; i++)
-                    {
-                        clip.Write(Encoding.ASCII.GetBytes("FRAME\n"), 0, 6);
-                        clip.Write(new byte[32 * 16 * 3 / 2], 0, 32 * 16 * 3 / 2);
-                    }
-                }
+                AddVideoTests.Clip(db, Path.Combine("TV", "ep.y4m"));
                 db.Exec("UPDATE VIDEO SET PATH='TV/ep.y4m' WHERE VIDEO_ID=2");
                 frmMain main = MainWindow.Open(db);
                 Ui.When<frmEditEpisode>(f =>
