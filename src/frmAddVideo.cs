@@ -804,7 +804,7 @@ namespace NMJToolbox
                                     "'" + GetRealPath(dgFileList.Rows[i].Cells[2].Value.ToString()) + "', " +
                                     "'" + alMediaInfo[0].ToString() + "', " +
                                     "'" + alMediaInfo[1].ToString() + "', " +
-                                    "'" + alMediaInfo[1].ToString() + "x" + alMediaInfo[0].ToString() + "', " +
+                                    "'" + alMediaInfo[0].ToString() + "x" + alMediaInfo[1].ToString() + "', " +
                                     "'" + alMediaInfo[2].ToString() + "', " +
                                     "'" + alMediaInfo[3].ToString() + "', " +
                                     "'" + alMediaInfo[4].ToString() + "', " +
@@ -1229,7 +1229,7 @@ namespace NMJToolbox
                                     "'" + GetRealPath(dgFileList.Rows[i].Cells[2].Value.ToString()) + "', " +
                                     "'" + alMediaInfo[0].ToString() + "', " +
                                     "'" + alMediaInfo[1].ToString() + "', " +
-                                    "'" + alMediaInfo[1].ToString() + "x" + alMediaInfo[0].ToString() + "', " +
+                                    "'" + alMediaInfo[0].ToString() + "x" + alMediaInfo[1].ToString() + "', " +
                                     "'" + alMediaInfo[2].ToString() + "', " +
                                     "'" + alMediaInfo[3].ToString() + "', " +
                                     "'" + alMediaInfo[4].ToString() + "', " +

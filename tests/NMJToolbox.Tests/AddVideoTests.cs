@@ -191,8 +191,8 @@ namespace NMJToolbox.Tests
                     Priv.Click(f, "btOK_Click");
                 });
 
-                Assert.Equal("2:Pilot:5:TV/Lost S01E01 - Pilot.avi|5:Pilot (2):2:TV/Lost S01E03 - Third.y4m",
-                    Rows(db, "SELECT VIDEO_ID, TITLE, EPISODE, PATH FROM VIDEO WHERE SHOW_ID=2 ORDER BY VIDEO_ID"));
+                Assert.Equal("2:Pilot:5:TV/Lost S01E01 - Pilot.avi:|5:Pilot (2):2:TV/Lost S01E03 - Third.y4m:32x16",
+                    Rows(db, "SELECT VIDEO_ID, TITLE, EPISODE, PATH, RESOLUTION FROM VIDEO WHERE SHOW_ID=2 ORDER BY VIDEO_ID"));
                 Assert.Equal("2:2", Rows(db, "SELECT TOTAL_ITEM, TOTAL_EPISODES FROM SHOW WHERE SHOW_ID=2"));
                 MainWindow.Close(main);
             }
