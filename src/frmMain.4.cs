@@ -327,7 +327,7 @@ namespace NMJToolbox
 					while (SQLReader.Read())
 					{
 						alMusicID.Add(SQLReader.GetValue(0).ToString());
-						alMusicTitle.Add(SQLReader.GetValue(3).ToString());
+						alMusicTitle.Add(SQLReader.GetValue(2).ToString());
 					}
 					SQLReader.Dispose();
 					SQLQuery.Dispose();

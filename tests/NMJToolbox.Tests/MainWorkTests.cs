@@ -235,7 +235,7 @@ namespace NMJToolbox.Tests
                 Assert.Equal("2:Miles Davis|GENRE:Jazz|TRACK_POSITION:2", db.Scalar("SELECT group_concat(CASE TYPE WHEN 'ARTIST' THEN MUSIC_PERSON_ID ELSE TYPE END||':'||VALUE,'|') FROM MUSIC_ATTR WHERE MUSIC_ID=1"));
                 // Track 7 is alone; track 2 is also Something's number.
                 Assert.Equal(new[] { Unc, "", "Use existing artist?", "Use existing artist?", "Mulitple Tracks Found" }, Captions());
-                Assert.StartsWith(": Tracks:\n\nCome\nSomething\n\nHave the same track number (2).", Ui.Boxes.Last().Substring(21));
+                Assert.StartsWith(": Tracks:\n\nCome Together's\nSomething\n\nHave the same track number (2).", Ui.Boxes.Last().Substring(21));
                 MainWindow.Close(main);
             }
         }
