@@ -217,7 +217,7 @@ namespace NMJToolbox
 
             // If the computed destination equals the dropped file, nothing is saved and neither
             // the grid nor the database changes.
-            if (sDestImgPath == imageURI[0].ToString())
+            if (sDestImgPath == imageURI[0].Replace("/", "\\"))
             {
                 MessageBox.Show("Dropped image path is the same as the\ndestination, image NOT saved.", "Save Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
@@ -270,7 +270,7 @@ namespace NMJToolbox
             sDestImgPath = GetSaveImagePath(iPosterCol, sPicsection, "poster") + sFileName;
             sDestImgPath = GetImageName(sDestImgPath);
 
-            if (sDestImgPath == imageURI[0].ToString())
+            if (sDestImgPath == imageURI[0].Replace("/", "\\"))
             {
                 MessageBox.Show("Dropped image path is the same as the\ndestination, image NOT saved.", "Save Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
@@ -321,7 +321,7 @@ namespace NMJToolbox
             sDestImgPath = GetImageName(sDestImgPath);
             
             
-            if (sDestImgPath == imageURI[0].ToString())
+            if (sDestImgPath == imageURI[0].Replace("/", "\\"))
             {
                 MessageBox.Show("Dropped image path is the same as the\ndestination, image NOT saved.", "Save Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
@@ -921,7 +921,7 @@ namespace NMJToolbox
             sDestImgPath = GetSaveImagePath(iPosterCol, sPicsection, "poster") + sFileName;
             sDestImgPath = GetImageName(sDestImgPath);
 
-            if (sDestImgPath == imageURI[0].ToString())
+            if (sDestImgPath == imageURI[0].Replace("/", "\\"))
             {
                 MessageBox.Show("Dropped image path is the same as the\ndestination, image NOT saved.", "Save Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
@@ -957,7 +957,7 @@ namespace NMJToolbox
             sDestImgPath = GetSaveImagePath(iThumbCol, sPicsection, "thumbnail") + sFileName;
             sDestImgPath = GetImageName(sDestImgPath);
 
-            if (sDestImgPath == imageURI[0].ToString())
+            if (sDestImgPath == imageURI[0].Replace("/", "\\"))
             {
                 MessageBox.Show("Dropped image path is the same as the\ndestination, image NOT saved.", "Save Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }

@@ -38,7 +38,7 @@ namespace NMJToolbox
             sName = ExtractImageName(iThumbCol, files);
             sFilename = GetSaveImagePath(iThumbCol, sPicsection, "thumbnail") + sName;
             sFilename = GetImageName(sFilename);
-            if (sFilename == files[0].ToString())
+            if (sFilename == files[0].Replace("/", "\\"))
             {
                 MessageBox.Show("Dropped image path is the same as the\ndestination, image NOT saved.", "Save Error",
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -83,7 +83,7 @@ namespace NMJToolbox
             sName = ExtractImageName(iPosterCol, files);
             sFilename = GetSaveImagePath(iPosterCol, sPicsection, "poster") + sName;
             sFilename = GetImageName(sFilename);
-            if (sFilename == files[0].ToString())
+            if (sFilename == files[0].Replace("/", "\\"))
             {
                 MessageBox.Show("Dropped image path is the same as the\ndestination, image NOT saved.", "Save Error",
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -264,7 +264,7 @@ namespace NMJToolbox
             sName = ExtractImageName(iPosterCol, files);
             sFilename = GetSaveImagePath(iPosterCol, sPicsection, "poster") + sName;
             sFilename = GetImageName(sFilename);
-            if (sFilename == files[0].ToString())
+            if (sFilename == files[0].Replace("/", "\\"))
             {
                 MessageBox.Show("Dropped image path is the same as the\ndestination, image NOT saved.", "Save Error",
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -296,7 +296,7 @@ namespace NMJToolbox
             sName = ExtractImageName(iThumbCol, files);
             sFilename = GetSaveImagePath(iThumbCol, sPicsection, "thumbnail") + sName;
             sFilename = GetImageName(sFilename);
-            if (sFilename == files[0].ToString())
+            if (sFilename == files[0].Replace("/", "\\"))
             {
                 MessageBox.Show("Dropped image path is the same as the\ndestination, image NOT saved.", "Save Error",
                     MessageBoxButtons.OK, MessageBoxIcon.Warning);

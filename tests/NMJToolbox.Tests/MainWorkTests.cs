@@ -289,8 +289,10 @@ namespace NMJToolbox.Tests
                     string saved = "nmj_database/media/" + box[4] + "/cover.jpg";
                     Assert.Equal(saved, db.Scalar("SELECT " + box[3] + " FROM " + box[2].Replace(":", " WHERE ROWID=")));
                     Assert.Equal(int.Parse(box[5]), SizeOf(Path.Combine(db.Root, saved)).Width);
+                    // The saved image dropped again is its own destination: warned of, not saved.
+                    Drop(main, box[1], Path.Combine(db.Root, saved));
                 }
-                Assert.Equal(new[] { Unc }, Captions());
+                Assert.Equal(new[] { Unc }.Concat(Enumerable.Repeat("Save Error", 9)), Captions());
                 MainWindow.Close(main);
             }
         }
