@@ -179,9 +179,12 @@ namespace NMJToolbox
 
             if (sGenre != "")
             {
-                cboGenre.FindStringExact(sGenre);
+                cboGenre.SelectedIndex = cboGenre.FindStringExact(sGenre);
             } 
-            cboGenre.SelectedIndex = 0;
+            if (cboGenre.SelectedIndex == -1)
+            {
+                cboGenre.SelectedIndex = 0;
+            }
 
             cboVidType.SelectedIndex = (Convert.ToInt16(sType));
 
@@ -397,13 +400,20 @@ namespace NMJToolbox
 
             if (blIMDBSearch)
             {
-                oReq = (HttpWebRequest)HttpWebRequest.Create("http://api.themoviedb.org/2.1/Movie.imdbLookup/" + cboRegion.Text + "/xml/YOUR_TMDB_API_KEY/" + sParameter);
+                oReq = (HttpWebRequest)HttpWebRequest.Create("http://api.themoviedb.org/2.1/Movie.imdbLookup/" + cboRegion.Text + "/xml/YOUR_TMDB_API_KEY/" + Uri.EscapeDataString(sParameter));
             }
             else
             {
-                oReq = (HttpWebRequest)HttpWebRequest.Create("http://api.themoviedb.org/2.1/Movie.search/" + cboRegion.Text + "/xml/YOUR_TMDB_API_KEY/" + sParameter);
+                oReq = (HttpWebRequest)HttpWebRequest.Create("http://api.themoviedb.org/2.1/Movie.search/" + cboRegion.Text + "/xml/YOUR_TMDB_API_KEY/" + Uri.EscapeDataString(sParameter));
             }
-            using (HttpWebResponse oResp = (HttpWebResponse)oReq.GetResponse())
+            HttpWebResponse oResp;
+            try { oResp = (HttpWebResponse)oReq.GetResponse(); }
+            catch (WebException ex)
+            {
+                MessageBox.Show("TheMovieDB could not be reached (" + ex.Message + ").", "Movie lookup failed", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return sMovieTTID;
+            }
+            using (oResp)
             {
                 using (StreamReader sr = new StreamReader(oResp.GetResponseStream()))
                 {
@@ -742,7 +752,7 @@ namespace NMJToolbox
                                     "TOTAL_EPISODES='" + alEpisodeList.Count + "'," +
                                     "WIDTH='" + alMediaInfo[0].ToString() + "'," +
                                     "HEIGHT='" + alMediaInfo[1].ToString() + "'," +
-                                    "RESOLUTION='" + alMediaInfo[1].ToString() + "x" + alMediaInfo[0].ToString() + "'," +
+                                    "RESOLUTION='" + alMediaInfo[0].ToString() + "x" + alMediaInfo[1].ToString() + "'," +
                                     "SYSTEM='" + alMediaInfo[3].ToString() + "'," +
                                     "VIDEO_CODEC='" + alMediaInfo[4].ToString() + "'," +
                                     "FPS='" + alMediaInfo[5].ToString() + "' " +
@@ -766,6 +776,7 @@ namespace NMJToolbox
                     else
                     {
                         string sVideoFile = dgFileList.Rows[i].Cells[2].Value.ToString();
+                        alMediaInfo = new ArrayList();
                         if (sVideoFile != "" && sVideoFile.Substring(sVideoFile.LastIndexOf(".")) != ".iso")
                         {
                             tsLabel.Text = "Getting MediaInfo:" + dgFileList.Rows[i].Cells[2].Value.ToString();
@@ -937,6 +948,7 @@ namespace NMJToolbox
                     for (int i = 0; i < dgFileList.Rows.Count; i++)
                     {
                         string sVideoFile = dgFileList.Rows[i].Cells[2].Value.ToString();
+                        alMediaInfo = new ArrayList();
                         if (sVideoFile != "" && sVideoFile.Substring(sVideoFile.LastIndexOf(".")) != ".iso")
                         {
                             tsLabel.Text = "Getting MediaInfo:" + sVideoFile;
@@ -1125,7 +1137,11 @@ namespace NMJToolbox
                 {
                     sShow = sShow.Substring(0, sShow.LastIndexOf(" Season"));
                 }
-                dSet = TheTVDB.TVDBSearch(false, sShow, cboRegion.Text.Substring(0, 2));
+                try { dSet = TheTVDB.TVDBSearch(false, sShow, cboRegion.Text.Substring(0, 2)); }
+                catch (WebException ex)
+                {
+                    MessageBox.Show("TheTVDB could not be reached (" + ex.Message + ").", "TV lookup failed", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                }
             }
 
             if (sShowID != null)
@@ -1152,7 +1168,7 @@ namespace NMJToolbox
                                     "TOTAL_EPISODES='" + alEpisodeList.Count + "'," +
                                     "WIDTH='" + alMediaInfo[0].ToString() + "'," +
                                     "HEIGHT='" + alMediaInfo[1].ToString() + "'," +
-                                    "RESOLUTION='" + alMediaInfo[1].ToString() + "x" + alMediaInfo[0].ToString() + "'," +
+                                    "RESOLUTION='" + alMediaInfo[0].ToString() + "x" + alMediaInfo[1].ToString() + "'," +
                                     "SYSTEM='" + alMediaInfo[3].ToString() + "'," +
                                     "VIDEO_CODEC='" + alMediaInfo[4].ToString() + "'," +
                                     "FPS='" + alMediaInfo[5].ToString() + "' " +
@@ -1191,6 +1207,7 @@ namespace NMJToolbox
                             }
 
                         sVideoFile = dgFileList.Rows[i].Cells[2].Value.ToString();
+                        alMediaInfo = new ArrayList();
                         if (sVideoFile != "" && sVideoFile.Substring(sVideoFile.LastIndexOf(".")) != ".iso")
                         {
                             tsLabel.Text = "Getting MediaInfo:" + dgFileList.Rows[i].Cells[2].Value.ToString();
@@ -1345,6 +1362,7 @@ namespace NMJToolbox
                     for (int i = 0; i < dgFileList.Rows.Count; i++)
                     {
                         string sVideoFile = dgFileList.Rows[i].Cells[2].Value.ToString();
+                        alMediaInfo = new ArrayList();
                         if (sVideoFile != "" && sVideoFile.Substring(sVideoFile.LastIndexOf(".")) != ".iso")
                         {
                             tsLabel.Text = "Getting MediaInfo:" + sVideoFile;

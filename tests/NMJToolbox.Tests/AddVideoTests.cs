@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
@@ -82,6 +83,15 @@ namespace NMJToolbox.Tests
             grid.Rows[row].Selected = true;
         }
 
+        /// <summary>Runs the steps with the web databases out of reach, as with no network.</summary>
+        private static void Offline(bool offline, Action steps)
+        {
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            if (offline) WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:1");
+            try { steps(); }
+            finally { WebRequest.DefaultWebProxy = proxy; }
+        }
+
         private static void Finish(frmAddVideo f, string genre)
         {
             Priv.Get<CheckBox>(f, "chkOpenImages").Checked = false;
@@ -117,23 +127,27 @@ namespace NMJToolbox.Tests
             }
         }
 
-        [Fact]
-        public void NewTVShow_NamesEpisodesFromTheTVDatabaseOrTheFile()
+        [Theory]
+        [InlineData(false, "Man of Science, Man of Faith")]
+        [InlineData(true, "Man")]
+        public void NewTVShow_NamesEpisodesFromTheTVDatabaseOrTheFile(bool offline, string name)
         {
             using (TestDb db = new TestDb())
             {
                 string first = Clip(db, "TV/Lost S02E01 - Man.y4m");
                 string other = Clip(db, "TV/Lost S02E07 - Other.y4m");
-                frmMain main = Run(db, 0, 0, "btNewVideo_Click", f =>
+                frmMain main = null;
+                Offline(offline, () => main = Run(db, 0, 0, "btNewVideo_Click", f =>
                 {
                     Browse(f, first);
                     Browse(f, other);
                     Assert.Equal("TV Show", Priv.Get<ComboBox>(f, "cboVidType").Text);
                     Finish(f, "Drama");
-                });
+                }));
 
                 Assert.Equal("4:Lost Season 2:0:2", Rows(db, "SELECT SHOW_ID, TITLE, SHOW_TYPE, TOTAL_ITEM FROM SHOW WHERE SHOW_ID=4"));
-                Assert.Equal("Man of Science, Man of Faith:1:2:32|Other:7:2:32", Rows(db, "SELECT TITLE, EPISODE, SEASON, WIDTH FROM VIDEO WHERE SHOW_ID=4 ORDER BY VIDEO_ID"));
+                Assert.Equal(offline ? 1 : 0, Ui.Boxes.Count(b => b.StartsWith("TV lookup failed: TheTVDB could not be reached")));
+                Assert.Equal(name + ":1:2:32|Other:7:2:32", Rows(db, "SELECT TITLE, EPISODE, SEASON, WIDTH FROM VIDEO WHERE SHOW_ID=4 ORDER BY VIDEO_ID"));
                 Assert.Equal("Drama", db.Scalar("SELECT GENRE FROM VIDEO_GENRE WHERE VIDEO_SHOW_ID=4"));
                 MainWindow.Close(main);
             }
@@ -143,12 +157,14 @@ namespace NMJToolbox.Tests
         [InlineData("Alien", "", "Alien:tt0078748:Horror", null)]
         [InlineData("Anything", "tt0133093", "The Matrix:tt0133093:Horror", null)]
         [InlineData("Nothing Like It", "", "Nothing Like It::Horror", "Movie lookup failed: No valid movie info received.")]
-        public void NewMovie_LooksUpByTitleOrIMDBId(string title, string ttid, string row, string box)
+        [InlineData("Alien", "", "Alien::Horror", "Movie lookup failed: TheMovieDB could not be reached (Error: ConnectFailure (Connection refused)).", true)]
+        public void NewMovie_LooksUpByTitleOrIMDBId(string title, string ttid, string row, string box, bool offline = false)
         {
             using (TestDb db = new TestDb())
             {
                 string file = Clip(db, "Movies/New.y4m");
-                frmMain main = Run(db, 0, 0, "btNewVideo_Click", f =>
+                frmMain main = null;
+                Offline(offline, () => main = Run(db, 0, 0, "btNewVideo_Click", f =>
                 {
                     Browse(f, file);
                     // A refusal leaves the dialog open, and OK works again once the details are in.
@@ -158,7 +174,7 @@ namespace NMJToolbox.Tests
                     Priv.Get<TextBox>(f, "tbTTID").Text = ttid;
                     Priv.Click(f, "btOK_Click");
                     f.Close();
-                });
+                }));
 
                 Assert.Equal(row, Rows(db, "SELECT SHOW.TITLE, VIDEO.TTID, GENRE FROM SHOW JOIN VIDEO USING (SHOW_ID) JOIN VIDEO_GENRE ON VIDEO_SHOW_ID=SHOW_ID WHERE SHOW_ID=4"));
                 Assert.Contains(Ui.Boxes, b => b.EndsWith("You must enter a title or an IMDB TTID to continue"));
