@@ -81,8 +81,8 @@ namespace NMJToolbox
                 }
                 txtOutputLog.Text = txtOutputLog.Text + "Process Complete!" + Environment.NewLine;
                 txtOutputLog.Text = txtOutputLog.Text + "Successful: " + Convert.ToString(iSuccessCount) + Environment.NewLine;
-                // Failures include lookups that returned no movie, counted as total rows minus
-                // successes.
+                // Failures include lookups that returned no movie and rows whose write failed,
+                // counted as total rows minus successes.
                 txtOutputLog.Text = txtOutputLog.Text + "Failed :    " + Convert.ToString(dtMovies.Rows.Count - iSuccessCount);
                 txtOutputLog.SelectionStart = txtOutputLog.Text.Length;
                 toolStripStatusLabel1.Text = "Finished";
@@ -121,6 +121,7 @@ namespace NMJToolbox
                     }
 
                     string sSQL = "";
+                    bool bWritten = true;
                     int iRow = 0;
                     DataRow movie = dsMovie.Tables["movie"].Rows[iRow];
                     List<SQLiteParameter> showParams = new List<SQLiteParameter>();
@@ -149,7 +150,7 @@ namespace NMJToolbox
                         // sShowID.
                         sSQL = "UPDATE SHOW SET " + sSQL + " WHERE TTID = @ttid";
                         showParams.Add(new SQLiteParameter("@ttid", sIMDBID));
-                        ExecuteSQL(sSQL, showParams.ToArray());
+                        bWritten = ExecuteSQL(sSQL, showParams.ToArray());
                     }
                     if (movie["overview"].ToString() != "" && chkSynopsis.Checked)
                     {
@@ -164,11 +165,11 @@ namespace NMJToolbox
                         {
                             sSQL = "INSERT INTO VIDEO_SYNOPSIS (SHOW_ID, CONTENT) VALUES (@showId, @content)";
                         }
-                        ExecuteSQL(sSQL,
+                        bWritten = ExecuteSQL(sSQL,
                             new SQLiteParameter("@showId", sShowID),
-                            new SQLiteParameter("@content", MakeSafe(movie["overview"].ToString())));
+                            new SQLiteParameter("@content", MakeSafe(movie["overview"].ToString()))) && bWritten;
                     }
-                    return "Success! - " + movie["name"].ToString();
+                    return (bWritten ? "Success! - " : "Update failed - ") + movie["name"].ToString();
                 }
             }
         }
@@ -221,9 +222,9 @@ namespace NMJToolbox
 
         /// <summary>
         /// Opens and closes the shared connection for each statement. Errors are shown in a message
-        /// box and are not rethrown, so the caller still reports success.
+        /// box and are not rethrown; the result tells the caller whether the statement ran.
         /// </summary>
-        private void ExecuteSQL(string SQL, params SQLiteParameter[] parameters)
+        private bool ExecuteSQL(string SQL, params SQLiteParameter[] parameters)
         {
             SQLiteCommand command = new SQLiteCommand(SQL);
             command.Connection = sqLiteConnection1;
@@ -235,10 +236,12 @@ namespace NMJToolbox
             try
             {
                 command.ExecuteNonQuery();
+                return true;
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                return false;
             }
             finally
             {
