@@ -539,11 +539,11 @@ namespace NMJToolbox
 			// Convert.ToInt16 throws on a non-digit, and a missing or null DB_VERSION value makes
 			// result.ToString() fail first; neither case is caught here.
 			int iMajor = Convert.ToInt16(sVersion.Substring(0,1));
-			int iMinor = Convert.ToInt16(sVersion.Substring(sVersion.IndexOf(".")+1,1));
+			int iMinor = Convert.ToInt16(sVersion.Substring(sVersion.IndexOf(".")+1).Split('.')[0]);
 			
-			// Only the first character of the version string is taken as the major number and only
-			// the single character after the first '.' as the minor number, so "1.8.0" gives 1 and
-			// 8. Any minor other than 8 is rejected, either as too old or as a newer major line.
+			// Only the first character of the version string is taken as the major number, and the
+			// number after the first '.' as the minor number, so "1.8.0" gives 1 and 8, and "1.10.0"
+			// 1 and 10. Any minor other than 8 is rejected, either as too old or as a newer major line.
 			if ((iMajor < 1) || ((iMajor == 1) && (iMinor < 8)))
 			{
 				MessageBox.Show("Your DB version (" + sVersion + ") is lower than the minimum\n"

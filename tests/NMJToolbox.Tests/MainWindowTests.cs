@@ -80,6 +80,7 @@ namespace NMJToolbox.Tests
         [InlineData("1.7.2", "lower than the minimum")]
         [InlineData("1.8.3", null)]
         [InlineData("1.9.0", "Version2")]
+        [InlineData("1.10.0", "Version2")]
         [InlineData("2.0.0", "Version2")]
         public void OpenDatabase_OnlyVersion18Passes(string version, string refusal)
         {
