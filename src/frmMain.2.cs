@@ -42,7 +42,7 @@ namespace NMJToolbox
                             }
                             else
                             {
-                                pbPoster.ImageLocation = cboActualDrive.Text + dataGridView1.SelectedCells[6].Value.ToString().Replace("/", "\\");
+                                pbPoster.ImageLocation = cboActualDrive.Text + dataGridView1.SelectedCells[iPosterCol].Value.ToString().Replace("/", "\\");
                             }
                         }
                         else
@@ -140,16 +140,12 @@ namespace NMJToolbox
             {
                 string sSavePath = path;
                 // With overwrite off, any existing file forces a new name. With overwrite on, only
-                // a file whose attributes are exactly ReadOnly does; a read-only file that also
-                // has other attribute bits is not matched by this equality test. The loop keeps
-                // trying until it finds a name that is free.
-                while (!chkOverwriteImage.Checked && File.Exists(sSavePath) || chkOverwriteImage.Checked && (File.Exists(sSavePath) && File.GetAttributes(sSavePath) == FileAttributes.ReadOnly))
+                // a read-only file does. The loop keeps trying until it finds a name that is free.
+                while (!chkOverwriteImage.Checked && File.Exists(sSavePath) || chkOverwriteImage.Checked && (File.Exists(sSavePath) && (File.GetAttributes(sSavePath) & FileAttributes.ReadOnly) == FileAttributes.ReadOnly))
                 {
-                    // The timestamp is inserted before ".jpg". The format "hhmmssms" is 12-hour
-                    // hour, minute, second, then the unpadded minute and second again. At
-                    // 10:34:22, "poster.jpg" becomes "poster1034223422.jpg". Because the name only
-                    // changes when the clock does, the loop can spin for up to a second.
-                    sSavePath = path.Substring(0, path.LastIndexOf(".jpg")) + DateTime.Now.ToString("hhmmssms") + ".jpg";
+                    // The timestamp is inserted before ".jpg": 24-hour hour, minute, second and
+                    // millisecond. At 22:34:05.120, "poster.jpg" becomes "poster223405120.jpg".
+                    sSavePath = path.Substring(0, path.LastIndexOf(".jpg")) + DateTime.Now.ToString("HHmmssfff") + ".jpg";
                 }
                 img.Save(Path.GetFullPath(sSavePath), jpegCodec, encoderParams);
             }
@@ -209,6 +205,7 @@ namespace NMJToolbox
             pbThumb.Image = Image.FromFile(imageURI[0]);
             Image newImage = resizeImage(pbThumb.Image, newSize);
 
+            if (newImage != pbThumb.Image) pbThumb.Image.Dispose();
             pbThumb.Image = newImage;
 
             sFileName = ExtractImageName(iThumbCol, imageURI);
@@ -263,6 +260,7 @@ namespace NMJToolbox
             pbPoster.Image = Image.FromFile(imageURI[0]);
             Image newImage = resizeImage(pbPoster.Image, newSize);
 
+            if (newImage != pbPoster.Image) pbPoster.Image.Dispose();
             pbPoster.Image = newImage;
 
             //prepping destination paths
@@ -313,6 +311,7 @@ namespace NMJToolbox
             pbWall.Image = Image.FromFile(imageURI[0]);
             Image newImage = resizeImage(pbWall.Image, newSize);
             
+            if (newImage != pbWall.Image) pbWall.Image.Dispose();
             pbWall.Image = newImage;
 
             //prepping destination paths
@@ -914,6 +913,7 @@ namespace NMJToolbox
             pbAlbumPost.Image = Image.FromFile(imageURI[0]);
             Image newImage = resizeImage(pbAlbumPost.Image, newSize);
 
+            if (newImage != pbAlbumPost.Image) pbAlbumPost.Image.Dispose();
             pbAlbumPost.Image = newImage;
 
             //prepping destination paths
@@ -950,6 +950,7 @@ namespace NMJToolbox
             pbAlbumThumb.Image = Image.FromFile(imageURI[0]);
             Image newImage = resizeImage(pbAlbumThumb.Image, newSize);
 
+            if (newImage != pbAlbumThumb.Image) pbAlbumThumb.Image.Dispose();
             pbAlbumThumb.Image = newImage;
 
             //prepping destination paths

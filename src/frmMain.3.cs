@@ -34,6 +34,7 @@ namespace NMJToolbox
             string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
             pbEpisodeThumb.Image = Image.FromFile(files[0]);
             img = resizeImage(pbEpisodeThumb.Image, newSize);
+            if (img != pbEpisodeThumb.Image) pbEpisodeThumb.Image.Dispose();
             pbEpisodeThumb.Image = img;
             sName = ExtractImageName(iThumbCol, files);
             sFilename = GetSaveImagePath(iThumbCol, sPicsection, "thumbnail") + sName;
@@ -79,6 +80,7 @@ namespace NMJToolbox
             string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
             pbEpisodePost.Image = Image.FromFile(files[0]);
             img = resizeImage(pbEpisodePost.Image, newSize);
+            if (img != pbEpisodePost.Image) pbEpisodePost.Image.Dispose();
             pbEpisodePost.Image = img;
             sName = ExtractImageName(iPosterCol, files);
             sFilename = GetSaveImagePath(iPosterCol, sPicsection, "poster") + sName;
@@ -260,6 +262,7 @@ namespace NMJToolbox
             string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
             pbTrackPost.Image = Image.FromFile(files[0]);
             img = resizeImage(pbTrackPost.Image, newSize);
+            if (img != pbTrackPost.Image) pbTrackPost.Image.Dispose();
             pbTrackPost.Image = img;
             sName = ExtractImageName(iPosterCol, files);
             sFilename = GetSaveImagePath(iPosterCol, sPicsection, "poster") + sName;
@@ -292,6 +295,7 @@ namespace NMJToolbox
             string[] files = (string[])e.Data.GetData(DataFormats.FileDrop);
             pbTrackThumb.Image = Image.FromFile(files[0]);
             img = resizeImage(pbTrackThumb.Image, newSize);
+            if (img != pbTrackThumb.Image) pbTrackThumb.Image.Dispose();
             pbTrackThumb.Image = img;
             sName = ExtractImageName(iThumbCol, files);
             sFilename = GetSaveImagePath(iThumbCol, sPicsection, "thumbnail") + sName;

@@ -588,7 +588,7 @@ namespace NMJToolbox
 				while(((chkOverwriteImage.Checked == false) && (File.Exists(tPath)))
 				      || ((chkOverwriteImage.Checked == true) && (File.Exists(tPath)) 
 				      && ((File.GetAttributes(tPath) & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)))
-				{	tPath = Path.Substring(0,Path.LastIndexOf(".jpg")) + DateTime.Now.ToString("hhmmssms") + ".jpg";}
+				{	tPath = Path.Substring(0,Path.LastIndexOf(".jpg")) + DateTime.Now.ToString("HHmmssfff") + ".jpg";}
 			 }
 			catch (Exception excep)
 			{ MessageBox.Show(excep.Message,"Error",MessageBoxButtons.OK,MessageBoxIcon.Error);

@@ -401,7 +401,7 @@ namespace NMJToolbox
                                 sPath = GetSaveImagePath(iPosterCol, sPicsection, "poster") + sInDBFileName;
                                 sPath = GetImageName(sPath);
 
-                                saveJpeg(sPath, new Bitmap(aFile), trkQuality.Value);
+                                using (Bitmap bmSave = new Bitmap(aFile)) { saveJpeg(sPath, bmSave, trkQuality.Value); }
                                 dataGridView1.SelectedCells[iPosterCol].Value = GetDBImagePath(sPath, sInDBFileName);
                             }
                             ProgressBar1.Value += 1;
@@ -425,7 +425,7 @@ namespace NMJToolbox
                                 sPath = GetSaveImagePath(iThumbCol, sPicsection, "thumbnail") + sInDBFileName;
                                 sPath = GetImageName(sPath);
 
-                                saveJpeg(sPath, new Bitmap(aFile), trkQuality.Value);
+                                using (Bitmap bmSave = new Bitmap(aFile)) { saveJpeg(sPath, bmSave, trkQuality.Value); }
                                 dataGridView1.SelectedCells[iThumbCol].Value = GetDBImagePath(sPath, sInDBFileName);
                             }
                             ProgressBar1.Value += 1;
@@ -456,7 +456,7 @@ namespace NMJToolbox
                                 sPath = GetSaveImagePath(iWallCol, sPicsection, "wallpaper") + sInDBFileName;
                                 sPath = GetImageName(sPath);
 
-                                saveJpeg(sPath, new Bitmap(aFile), trkQuality.Value);
+                                using (Bitmap bmSave = new Bitmap(aFile)) { saveJpeg(sPath, bmSave, trkQuality.Value); }
                                 dataGridView1.SelectedCells[iWallCol].Value = GetDBImagePath(sPath, sInDBFileName);
                             }
                             ProgressBar1.Value += 1;
