@@ -369,8 +369,8 @@ namespace NMJToolbox
 							}
 						}
 						
-						SQLQuery.Dispose();
-						sqLiteConnection1.Close();
+						SQLQuery2.Dispose();
+						SQLConn2.Close();
 					
 					// At least two tracks must share the number before the warning shows; a failed
 					// lookup clears sTracks and so suppresses the message.
@@ -845,6 +845,7 @@ namespace NMJToolbox
 		    catch (Exception excep)
 		    {
 		        Console.WriteLine("The process failed: {0}", excep.ToString());
+				MessageBox.Show("The process failed:\n" + excep.Message + "\nProcess aborted.");
 				return false;
 		    }
 		    return true;
@@ -890,7 +891,8 @@ namespace NMJToolbox
 				{
 					cboGenreFilter.Items.Add(rdr.GetValue(0).ToString());
 				}
-				// The reader is set to null rather than disposed before the connection is closed.
+				// The reader is disposed before the connection is closed.
+				rdr.Dispose();
 				rdr = null;
 				cmd.Dispose();
 				sqLiteConnection1.Close();
