@@ -347,7 +347,11 @@ namespace NMJToolbox
                             DataSet dsSearchResult = new DataSet();
                             if (dataGridView1.SelectedCells[21].Value.ToString() != "")
                             {
-                                dsSearchResult = TheTVDB.TVDBSearch(true, dataGridView1.SelectedCells[21].Value.ToString(), NMJCommon.GetParam("Language", "en-GB").Substring(0, 2));
+                                try { dsSearchResult = TheTVDB.TVDBSearch(true, dataGridView1.SelectedCells[21].Value.ToString(), NMJCommon.GetParam("Language", "en-GB").Substring(0, 2)); }
+                                catch (System.Net.WebException ex)
+                                {
+                                    MessageBox.Show("TheTVDB could not be reached (" + ex.Message + ").", "TV lookup failed", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                                }
                             }
                             else
                             {

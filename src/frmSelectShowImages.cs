@@ -145,9 +145,16 @@ namespace NMJToolbox
 		{
 			DataSet dsMovie = new DataSet("Movies");
 			DataTable dtImages = new DataTable("Images");
-			// The returned table is empty when the reply holds no "image" table.
+			// The returned table is empty when the reply holds no "image" table or no reply comes.
 			HttpWebRequest webreqMovieLookup = (HttpWebRequest)System.Net.WebRequest.Create("http://api.themoviedb.org/2.1/Movie.imdbLookup/en/xml/YOUR_API_KEY/" + sTTID);
-			using (HttpWebResponse webresMovieLookup = (HttpWebResponse)webreqMovieLookup.GetResponse()) {
+			HttpWebResponse webresMovieLookup;
+			try {
+				webresMovieLookup = (HttpWebResponse)webreqMovieLookup.GetResponse();
+			} catch (WebException ex) {
+				MessageBox.Show("TheMovieDB could not be reached (" + ex.Message + ").", "Movie lookup failed", MessageBoxButtons.OK, MessageBoxIcon.Information);
+				return dtImages;
+			}
+			using (webresMovieLookup) {
 				using (StreamReader result3 = new StreamReader(webresMovieLookup.GetResponseStream())) {
 					dsMovie.ReadXml(result3);
 					if (dsMovie.Tables.Contains("image")) {

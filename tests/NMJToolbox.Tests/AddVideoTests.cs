@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
@@ -83,15 +82,6 @@ namespace NMJToolbox.Tests
             grid.Rows[row].Selected = true;
         }
 
-        /// <summary>Runs the steps with the web databases out of reach, as with no network.</summary>
-        private static void Offline(bool offline, Action steps)
-        {
-            IWebProxy proxy = WebRequest.DefaultWebProxy;
-            if (offline) WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:1");
-            try { steps(); }
-            finally { WebRequest.DefaultWebProxy = proxy; }
-        }
-
         private static void Finish(frmAddVideo f, string genre)
         {
             Priv.Get<CheckBox>(f, "chkOpenImages").Checked = false;
@@ -137,7 +127,7 @@ namespace NMJToolbox.Tests
                 string first = Clip(db, "TV/Lost S02E01 - Man.y4m");
                 string other = Clip(db, "TV/Lost S02E07 - Other.y4m");
                 frmMain main = null;
-                Offline(offline, () => main = Run(db, 0, 0, "btNewVideo_Click", f =>
+                WebStandIn.Offline(offline, () => main = Run(db, 0, 0, "btNewVideo_Click", f =>
                 {
                     Browse(f, first);
                     Browse(f, other);
@@ -164,7 +154,7 @@ namespace NMJToolbox.Tests
             {
                 string file = Clip(db, "Movies/New.y4m");
                 frmMain main = null;
-                Offline(offline, () => main = Run(db, 0, 0, "btNewVideo_Click", f =>
+                WebStandIn.Offline(offline, () => main = Run(db, 0, 0, "btNewVideo_Click", f =>
                 {
                     Browse(f, file);
                     // A refusal leaves the dialog open, and OK works again once the details are in.

@@ -38,6 +38,15 @@ namespace NMJToolbox.Tests
             AppDomain.CurrentDomain.ProcessExit += (s, e) => server.Kill();
             WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + port);
         }
+
+        /// <summary>Runs the steps with the web databases out of reach, as with no network.</summary>
+        public static void Offline(bool offline, Action steps)
+        {
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            if (offline) WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:1");
+            try { steps(); }
+            finally { WebRequest.DefaultWebProxy = proxy; }
+        }
     }
 
     /// <summary>Jobs 15 and 16: bulk movie update and artwork download from the two web databases.</summary>
@@ -204,7 +213,8 @@ namespace NMJToolbox.Tests
         [Theory]
         [InlineData(false, "3")]
         [InlineData(true, "0")]
-        public void Artwork_CancelOrAFailedLookupChangesNothing(bool ok, string showType)
+        [InlineData(true, "0", true)]
+        public void Artwork_CancelOrAFailedLookupChangesNothing(bool ok, string showType, bool offline = false)
         {
             using (TestDb db = new TestDb())
             {
@@ -223,8 +233,9 @@ namespace NMJToolbox.Tests
                     Priv.Get<CheckBox>(f, "chkAll").CheckState = CheckState.Checked;
                     Priv.Click(f, ok ? "btOK_Click" : "btCancel_Click");
                 });
-                Ui.Run(() => Priv.Click(main, "btTMDBPics_Click"));
+                WebStandIn.Offline(offline, () => Ui.Run(() => Priv.Click(main, "btTMDBPics_Click")));
 
+                Assert.Equal(offline ? 2 : 0, Ui.Boxes.Count(b => b.Contains("lookup failed: The") && b.Contains("could not be reached")));
                 Assert.Equal(ok ? 3 : 9, offered);
                 Assert.Equal(before, Row(db, 1, "*"));
                 Assert.False(Directory.Exists(Path.Combine(db.Root, "nmj_database", "media")));
