@@ -116,9 +116,9 @@ namespace NMJToolbox
 								sOrigTrackArtist = cboTrackArtist.Text; 
 								break;
 							case "GENRE":
-								// FindStringExact returns -1 when the stored genre is not in the
-								// list, which clears the selection.
-								cboTrackGenre.SelectedIndex = cboTrackGenre.FindStringExact(MakeUnsafe(SQLReader.GetValue(4).ToString()));
+								// The stored genre is shown as text, so one missing from the list
+								// (new since the database was opened) is kept, not cleared.
+								cboTrackGenre.Text = MakeUnsafe(SQLReader.GetValue(4).ToString());
 								break;
 							case "TRACK_POSITION":
 								tbTrackNo.Text = MakeUnsafe(SQLReader.GetValue(4).ToString());
@@ -190,10 +190,8 @@ namespace NMJToolbox
 								
 								break;
 							case "GENRE":
-								// FindString matches by prefix, unlike the exact match used for
-								// track genres, so the first list entry beginning with the stored
-								// text is chosen.
-								cboAlbumGenre.SelectedIndex = cboAlbumGenre.FindString(MakeUnsafe(SQLReader.GetValue(4).ToString()));
+								// As for track genres, the stored genre is shown as text.
+								cboAlbumGenre.Text = MakeUnsafe(SQLReader.GetValue(4).ToString());
 								break;
 						}
 					}
@@ -417,12 +415,13 @@ namespace NMJToolbox
 				try
 				{
 					cboArtistList.Items.Clear();
+					alArtist.Clear();
+					alArtistID.Clear();
 					SQLReader = SQLQuery.ExecuteReader();
 					while (SQLReader.Read())
 					{
-						// The artist and ID lists are appended without clearing, so repeated calls
-						// add the same artists again; matching index positions pair each name with
-						// its ID.
+						// The artist and ID lists hold this database's artists only; matching index
+						// positions pair each name with its ID.
 						alArtist.Add(SQLReader.GetValue(1).ToString());
 						alArtistID.Add(SQLReader.GetValue(0).ToString());
 						cboArtistList.Items.Add(SQLReader.GetValue(1).ToString());

@@ -163,7 +163,7 @@ namespace NMJToolbox
 
             void btAddMedia_Click(object sender, EventArgs e)
             {
-                if (sPath != "" && dataGridView1.SelectedRows != null)
+                if (sPath != "" && dataGridView1.SelectedRows.Count > 0)
                 {
                     int Col = cboSearchColumn.FindString("SHOW_ID");
                     if (tabControl1.SelectedIndex == 0 || tabControl1.SelectedIndex == 1)
@@ -323,7 +323,7 @@ namespace NMJToolbox
 
             void btTMDBPics_Click(object sender, EventArgs e)
             {
-                if (dataGridView1.SelectedCells[21].Value.ToString() != "")
+                if (tabControl1.SelectedIndex == 0 && dataGridView1.SelectedRows.Count > 0 && dataGridView1.SelectedCells[21].Value.ToString() != "")
                 {
                     if (dataGridView1.SelectedCells[17].Value.ToString() == "1" || dataGridView1.SelectedCells[17].Value.ToString() == "0" || dataGridView1.SelectedCells[17].Value.ToString() == "3")
                     {

@@ -53,6 +53,9 @@ namespace NMJToolbox.Tests
             Ui.Answer("No");
             frmMain main = Ui.Run(() => new frmMain());
             Ui.Run(() => Assert.Equal("", Ctl<TextBox>(main, "tbDBPath").Text));
+            // With no database open, Modify Episodes does nothing and the artwork button says it does not apply.
+            Ui.Run(() => { Priv.Click(main, "btAddMedia_Click"); Priv.Click(main, "btTMDBPics_Click"); });
+            Assert.Equal(new[] { "Confirm Open?", "Function not available" }, Ui.Boxes.Select(b => b.Substring(0, b.IndexOf(':'))));
             Ui.Run(() => main.Dispose());
         }
 
@@ -71,6 +74,9 @@ namespace NMJToolbox.Tests
                     Assert.Equal(new[] { "All", "No Genre", "Action", "Drama", "Horror" }, Ctl<ComboBox>(main, "cboGenreFilter").Items.Cast<string>().ToArray());
                     Assert.Equal(new[] { "The Beatles", "Miles Davis" }, Ctl<ComboBox>(main, "cboArtistList").Items.Cast<string>().ToArray());
                     Assert.Equal("TITLE", Ctl<ComboBox>(main, "cboSearchColumn").Text);
+                    // Opened again, the database's artists are listed once.
+                    Priv.Call(main, "LoadDB");
+                    Assert.Equal(new object[] { "The Beatles", "Miles Davis" }, Priv.Get<System.Collections.ArrayList>(main, "alArtist").ToArray());
                 });
                 MainWindow.Close(main);
             }

@@ -169,7 +169,8 @@ namespace NMJToolbox.Tests
         {
             using (TestDb db = new TestDb())
             {
-                db.Exec("INSERT INTO MUSIC_PERSON VALUES (3,'Bill Evans'); INSERT INTO MUSIC_ATTR (MUSIC_ALBUM_ID,TYPE,VALUE,MUSIC_PERSON_ID) VALUES (2,'ARTIST','Bill Evans',3)");
+                db.Exec("INSERT INTO MUSIC_PERSON VALUES (3,'Bill Evans'); INSERT INTO MUSIC_ATTR (MUSIC_ALBUM_ID,TYPE,VALUE,MUSIC_PERSON_ID) VALUES (2,'ARTIST','Bill Evans',3);" +
+                    "UPDATE MUSIC_ATTR SET VALUE='Cool &amp; Modal' WHERE MUSIC_ALBUM_ID=2 AND TYPE='GENRE'");
                 frmMain main = MainWindow.Open(db);
                 Tab(main, 2);
                 ComboBox artist = Ctl<ComboBox>(main, "cboArtistList");
@@ -198,6 +199,8 @@ namespace NMJToolbox.Tests
                 Assert.Equal(new[] { Unc, "Confirm Artist Change", "Use existing artist?" }, Captions());
                 Assert.Contains(": Existing artist found:\n\nThe Beatles ID: 1\n", Ui.Boxes.Last());
                 Assert.Equal("1:The Beatles", db.Scalar("SELECT group_concat(MUSIC_PERSON_ID||':'||VALUE) FROM MUSIC_ATTR WHERE MUSIC_ALBUM_ID=2 AND TYPE='ARTIST'"));
+                // The album's stored genre, escaped as stored, is kept by an update that leaves it alone.
+                Assert.Equal("Cool &amp; Modal", db.Scalar("SELECT VALUE FROM MUSIC_ATTR WHERE MUSIC_ALBUM_ID=2 AND TYPE='GENRE'"));
                 Assert.Equal("4", db.Scalar("SELECT count(*) FROM MUSIC_PERSON"));
                 MainWindow.Close(main);
             }

@@ -170,6 +170,9 @@ namespace NMJToolbox.Tests
                     Assert.Equal(720, wall.Height);
                 }
                 Assert.True(File.Exists(Path.Combine(video, "thumbnail", "matrix-poster-2.jpg")));
+                // An album has no artwork to look up in the web databases.
+                Ui.Run(() => { Priv.Get<TabControl>(main, "tabControl1").SelectedIndex = 2; Priv.Click(main, "btTMDBPics_Click"); });
+                Assert.StartsWith("Function not available:", Ui.Boxes.Last());
                 MainWindow.Close(main);
             }
         }
