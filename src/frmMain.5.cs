@@ -76,7 +76,7 @@ namespace NMJToolbox
 
             void btNewVideo_Click(object sender, EventArgs e)
             {
-                if (tabControl1.SelectedIndex == 0 || tabControl1.SelectedIndex == 1)
+                if (!string.IsNullOrEmpty(sPath) && (tabControl1.SelectedIndex == 0 || tabControl1.SelectedIndex == 1))
                 {
                     frmAddVideo frmAdd = new frmAddVideo();
                     if (cboActualDrive.Text == tbDBPath.Text.Substring(0, cboActualDrive.Text.Length))

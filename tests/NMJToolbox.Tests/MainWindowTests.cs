@@ -53,8 +53,8 @@ namespace NMJToolbox.Tests
             Ui.Answer("No");
             frmMain main = Ui.Run(() => new frmMain());
             Ui.Run(() => Assert.Equal("", Ctl<TextBox>(main, "tbDBPath").Text));
-            // With no database open, Modify Episodes does nothing and the artwork button says it does not apply.
-            Ui.Run(() => { Priv.Click(main, "btAddMedia_Click"); Priv.Click(main, "btTMDBPics_Click"); });
+            // With no database open, New and Modify Episodes do nothing and the artwork button says it does not apply.
+            Ui.Run(() => { Priv.Click(main, "btNewVideo_Click"); Priv.Click(main, "btAddMedia_Click"); Priv.Click(main, "btTMDBPics_Click"); });
             Assert.Equal(new[] { "Confirm Open?", "Function not available" }, Ui.Boxes.Select(b => b.Substring(0, b.IndexOf(':'))));
             Ui.Run(() => main.Dispose());
         }
