@@ -225,7 +225,7 @@ namespace NMJToolbox
         }
         #endregion
 
-        #region written by later issues
+        #region cast, genres and images
         /// <summary>
         /// Files the cast that the movie database gives for the movie (its numeric id) under the show
         /// and each of its videos: one VIDEO_PERSON row per name, and per person one VIDEO_ATTR row for

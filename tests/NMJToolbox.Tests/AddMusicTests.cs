@@ -8,7 +8,7 @@ using Xunit;
 
 namespace NMJToolbox.Tests
 {
-    /// <summary>Job 21: a new album and an album's tracks through frmAddAudio.</summary>
+    /// <summary>A new album and an album's tracks through frmAddAudio.</summary>
     public class AddMusicTests
     {
         /// <summary>Writes a short silent WAV file, with a RIFF INFO title when one is given.</summary>

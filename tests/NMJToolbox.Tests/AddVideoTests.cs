@@ -9,7 +9,7 @@ using Xunit;
 
 namespace NMJToolbox.Tests
 {
-    /// <summary>Jobs 17 and 18: a new movie or TV show, and a show's episodes, through frmAddVideo.</summary>
+    /// <summary>A new movie or TV show, and a show's episodes, through frmAddVideo.</summary>
     public class AddVideoTests
     {
         private const BindingFlags Field = BindingFlags.NonPublic | BindingFlags.Instance;

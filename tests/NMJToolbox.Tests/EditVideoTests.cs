@@ -4,7 +4,7 @@ using Xunit;
 
 namespace NMJToolbox.Tests
 {
-    /// <summary>Jobs 19 and 20: edit a show (frmVideoEdit) and an episode (frmEditEpisode).</summary>
+    /// <summary>Edit a show (frmVideoEdit) and an episode (frmEditEpisode).</summary>
     public class EditVideoTests
     {
         private static DataGridView Fields(Form f)

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace NMJToolbox.Tests
 {
-    /// <summary>Jobs 1 to 4: start, open a database, browse the four tabs, close.</summary>
+    /// <summary>Start, open a database, browse the four tabs, close.</summary>
     public class MainWindowTests
     {
         private static T Ctl<T>(frmMain main, string name)

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace NMJToolbox.Tests
 {
-    /// <summary>Jobs 5 to 14: the main window's own work on the open database.</summary>
+    /// <summary>The main window's own work on the open database.</summary>
     public class MainWorkTests
     {
         private static T Ctl<T>(frmMain main, string name)

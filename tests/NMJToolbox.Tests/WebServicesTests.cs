@@ -49,7 +49,7 @@ namespace NMJToolbox.Tests
         }
     }
 
-    /// <summary>Jobs 15 and 16: bulk movie update and artwork download from the two web databases.</summary>
+    /// <summary>Bulk movie update and artwork download from the two web databases.</summary>
     public class WebServicesTests
     {
         public WebServicesTests()

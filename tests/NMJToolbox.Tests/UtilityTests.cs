@@ -6,8 +6,8 @@ using Xunit;
 
 namespace NMJToolbox.Tests
 {
-    /// <summary>Jobs 22 to 24: bulk genre edit, integrity check, media scan.</summary>
-    public class GTests
+    /// <summary>Bulk genre edit, integrity check, media scan.</summary>
+    public class UtilityTests
     {
         private static string Genres(TestDb db)
         {
