@@ -229,7 +229,7 @@ namespace NMJToolbox
                 // from column 0.
                 string sSQL = "UPDATE " + sDBSection + " SET ";
                 sSQL += ParseRow();
-                sSQL = sSQL + " WHERE " + QuoteIdentifier(dataGridView1.Columns[0].Name.ToString()) + "=@p0";
+                sSQL = sSQL + " WHERE " + QuoteIdentifier(dataGridView1.Columns[0].Name) + "=@p0";
 
                 ExecuteSQL(sSQL, ParseRowParameters());
             }
@@ -278,7 +278,7 @@ namespace NMJToolbox
                 dataGridView1.SelectedCells[iPosterCol].Value = GetDBImagePath(sDestImgPath, sFileName);
                 string sSQL = "UPDATE " + sDBSection + " SET ";
                 sSQL += ParseRow();
-                sSQL = sSQL + " WHERE " + QuoteIdentifier(dataGridView1.Columns[0].Name.ToString()) + "=@p0";
+                sSQL = sSQL + " WHERE " + QuoteIdentifier(dataGridView1.Columns[0].Name) + "=@p0";
                 ExecuteSQL(sSQL, ParseRowParameters());
             }
 
@@ -330,7 +330,7 @@ namespace NMJToolbox
                 dataGridView1.SelectedCells[iWallCol].Value = GetDBImagePath(sDestImgPath, sFileName);
                 string sSQL = "UPDATE " + sDBSection + " SET ";
                 sSQL += ParseRow();
-                sSQL = sSQL + " WHERE " + QuoteIdentifier(dataGridView1.Columns[0].Name.ToString()) + "=@p0";
+                sSQL = sSQL + " WHERE " + QuoteIdentifier(dataGridView1.Columns[0].Name) + "=@p0";
                 
                 ExecuteSQL(sSQL, ParseRowParameters());
             }
@@ -355,8 +355,8 @@ namespace NMJToolbox
                 float ratioW = 0;
                 float ratioH = 0;
 
-                ratioW = ((float)size.Width / (float)origWF);
-                ratioH = ((float)size.Height / (float)origHF);
+                ratioW = ((float)size.Width / origWF);
+                ratioH = ((float)size.Height / origHF);
 
                 // The smaller of the two ratios is used so that the image fits inside the box on
                 // both sides.
@@ -374,8 +374,8 @@ namespace NMJToolbox
                     // For example, a 1000×600 image into 124×185 gives ratioW 0.124 and ratioH
                     // about 0.308. Using 0.124 produces 124×74. The cast truncates, so the result
                     // can be one pixel short.
-                    destWF = (int)((float)origWF * (float)ratioF);
-                    destHF = (int)((float)origHF * (float)ratioF);
+                    destWF = (int)(origWF * ratioF);
+                    destHF = (int)(origHF * ratioF);
                 }
                 else
                 {
@@ -417,8 +417,6 @@ namespace NMJToolbox
                     sqLiteCommand.Parameters.AddRange(parameters);
                 }
 
-                SQLiteDataAdapter sDataAdapter = new SQLiteDataAdapter(sqLiteCommand);
-
                 sqLiteConnection1.Open();
 
                 try
@@ -443,7 +441,7 @@ namespace NMJToolbox
             string sInsert = "";
             for (iCounter = 1; iCounter < dataGridView1.ColumnCount; iCounter++)
             {
-                sInsert = sInsert + QuoteIdentifier(dataGridView1.Columns[iCounter].Name.ToString()) + "=";
+                sInsert = sInsert + QuoteIdentifier(dataGridView1.Columns[iCounter].Name) + "=";
 
                 sInsert = sInsert + "@p" + iCounter.ToString() + ",";
             }
@@ -616,7 +614,7 @@ namespace NMJToolbox
                 }
                 string sSQL = "UPDATE " + sDBSection + " SET ";
                 sSQL += ParseRow();
-                sSQL = sSQL + " WHERE " + QuoteIdentifier(dataGridView1.Columns[0].Name.ToString()) + "=@p0";
+                sSQL = sSQL + " WHERE " + QuoteIdentifier(dataGridView1.Columns[0].Name) + "=@p0";
                 ExecuteSQL(sSQL, ParseRowParameters());
             }
             catch (Exception ex)
@@ -655,7 +653,7 @@ namespace NMJToolbox
                 }
                 string sSQL = "UPDATE " + sDBSection + " SET ";
                 sSQL += ParseRow();
-                sSQL = sSQL + " WHERE " + QuoteIdentifier(dataGridView1.Columns[0].Name.ToString()) + "=@p0";
+                sSQL = sSQL + " WHERE " + QuoteIdentifier(dataGridView1.Columns[0].Name) + "=@p0";
                 ExecuteSQL(sSQL, ParseRowParameters());
             }
             catch (Exception ex)
@@ -677,7 +675,6 @@ namespace NMJToolbox
                 if (dataGridView1.CurrentRow.Index > 0 && sSearch != "")
                 {
                     int iSearchCol;
-                    string sCellVal;
                     int iCounter;
 
                     if (tabControl1.SelectedIndex == 3)
@@ -690,7 +687,6 @@ namespace NMJToolbox
                     }
                     for (iCounter = dataGridView1.CurrentRow.Index - 1; iCounter >= 0; iCounter--)
                     {
-                        sCellVal = dataGridView1.Rows[iCounter].Cells[iSearchCol].Value.ToString();
                         if (dataGridView1.Rows[iCounter].Cells[iSearchCol].Value.ToString().ToUpper().Contains(sSearch.ToUpper()))
                         {
                             dataGridView1.Rows[iCounter].Selected = true;
@@ -713,7 +709,6 @@ namespace NMJToolbox
                 if (dataGridView1.CurrentRow.Index < dataGridView1.RowCount - 1 && sSearch != "")
                 {
                     int iSearchCol;
-                    string sCellVal;
                     int iCounter;
 
                     if (tabControl1.SelectedIndex == 3)
@@ -726,7 +721,6 @@ namespace NMJToolbox
                     }
                     for (iCounter = dataGridView1.CurrentRow.Index + 1; iCounter < dataGridView1.RowCount; iCounter++)
                     {
-                        sCellVal = dataGridView1.Rows[iCounter].Cells[iSearchCol].Value.ToString();
                         if (dataGridView1.Rows[iCounter].Cells[iSearchCol].Value.ToString().ToUpper().Contains(sSearch.ToUpper()))
                         {
                             dataGridView1.Rows[iCounter].Selected = true;
@@ -801,8 +795,6 @@ namespace NMJToolbox
                 SQLiteCommand sqLiteCommand = new SQLiteCommand("SELECT * FROM VIDEO WHERE SHOW_ID=@ShowID");
                 sqLiteCommand.Connection = sqLiteConnection1;
                 sqLiteCommand.Parameters.Add(new SQLiteParameter("@ShowID", dataGridView1.SelectedCells[0].Value));
-
-                SQLiteDataAdapter sDataAdapter = new SQLiteDataAdapter(sqLiteCommand);
 
                 sqLiteConnection1.Open();
 
@@ -931,7 +923,7 @@ namespace NMJToolbox
                 dataGridView1.SelectedCells[iPosterCol].Value = GetDBImagePath(sDestImgPath, sFileName);
                 string sSQL = "UPDATE " + sDBSection + " SET ";
                 sSQL += ParseRow();
-                sSQL = sSQL + " WHERE " + QuoteIdentifier(dataGridView1.Columns[0].Name.ToString()) + "=@p0";
+                sSQL = sSQL + " WHERE " + QuoteIdentifier(dataGridView1.Columns[0].Name) + "=@p0";
                 ExecuteSQL(sSQL, ParseRowParameters());
             }
         }
@@ -968,7 +960,7 @@ namespace NMJToolbox
                 dataGridView1.SelectedCells[iThumbCol].Value = GetDBImagePath(sDestImgPath, sFileName);
                 string sSQL = "UPDATE " + sDBSection + " SET ";
                 sSQL += ParseRow();
-                sSQL = sSQL + " WHERE " + QuoteIdentifier(dataGridView1.Columns[0].Name.ToString()) + "=@p0";
+                sSQL = sSQL + " WHERE " + QuoteIdentifier(dataGridView1.Columns[0].Name) + "=@p0";
                 ExecuteSQL(sSQL, ParseRowParameters());
             }
         }

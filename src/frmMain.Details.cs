@@ -50,7 +50,7 @@ namespace NMJToolbox
                 dataGridView1.SelectedCells[iThumbCol].Value = GetDBImagePath(sFilename, sName);
                 string sSQL = "UPDATE " + sDBSection + " SET ";
                 sSQL += ParseRow();
-                sSQL += " WHERE " + dataGridView1.Columns[0].Name.ToString() + "=" +
+                sSQL += " WHERE " + dataGridView1.Columns[0].Name + "=" +
                     dataGridView1.SelectedCells[0].Value;
                 ExecuteSQL(sSQL, ParseRowParameters());
             }
@@ -96,7 +96,7 @@ namespace NMJToolbox
                 dataGridView1.SelectedCells[iPosterCol].Value = GetDBImagePath(sFilename, sName);
                 string sSQL = "UPDATE " + sDBSection + " SET ";
                 sSQL += ParseRow();
-                sSQL += " WHERE " + dataGridView1.Columns[0].Name.ToString() + "=" +
+                sSQL += " WHERE " + dataGridView1.Columns[0].Name + "=" +
                     dataGridView1.SelectedCells[0].Value;
                 ExecuteSQL(sSQL, ParseRowParameters());
             }
@@ -192,7 +192,7 @@ namespace NMJToolbox
                         dataGridView1.SelectedCells[5].Value = DateToString(dtAlbumRelDate.Value);
                     string sSQL = "UPDATE " + sDBSection + " SET ";
                     sSQL += ParseRow();
-                    sSQL += " WHERE " + dataGridView1.Columns[0].Name.ToString() + "=" +
+                    sSQL += " WHERE " + dataGridView1.Columns[0].Name + "=" +
                         dataGridView1.SelectedCells[0].Value;
                     ExecuteSQL(sSQL, ParseRowParameters());
                     // Update Genre
@@ -278,7 +278,7 @@ namespace NMJToolbox
                 dataGridView1.SelectedCells[iPosterCol].Value = GetDBImagePath(sFilename, sName);
                 string sSQL = "UPDATE " + sDBSection + " SET ";
                 sSQL += ParseRow();
-                sSQL += " WHERE " + dataGridView1.Columns[0].Name.ToString() + "=" +
+                sSQL += " WHERE " + dataGridView1.Columns[0].Name + "=" +
                     dataGridView1.SelectedCells[0].Value;
                 ExecuteSQL(sSQL, ParseRowParameters());
             }
@@ -311,7 +311,7 @@ namespace NMJToolbox
                 dataGridView1.SelectedCells[iThumbCol].Value = GetDBImagePath(sFilename, sName);
                 string sSQL = "UPDATE " + sDBSection + " SET ";
                 sSQL += ParseRow();
-                sSQL += " WHERE " + dataGridView1.Columns[0].Name.ToString() + "=" +
+                sSQL += " WHERE " + dataGridView1.Columns[0].Name + "=" +
                     dataGridView1.SelectedCells[0].Value;
                 ExecuteSQL(sSQL, ParseRowParameters());
             }
@@ -360,7 +360,7 @@ namespace NMJToolbox
                     dataGridView1.SelectedCells[3].Value = MakeSafe(tbTrackSearch.Text);
                     string sSQL = "UPDATE " + sDBSection + " SET ";
                     sSQL += ParseRow();
-                    sSQL += " WHERE " + dataGridView1.Columns[0].Name.ToString() + "='" +
+                    sSQL += " WHERE " + dataGridView1.Columns[0].Name + "='" +
                         dataGridView1.SelectedCells[0].Value + "'";
                     ExecuteSQL(sSQL, ParseRowParameters());
                     sSQL = "UPDATE MUSIC_ATTR SET VALUE='";
@@ -545,12 +545,11 @@ namespace NMJToolbox
         public string[] GetAvailableDriveLetters()
         {
             List<string> drives = new List<string>();
-            foreach (DriveInfo DriveTypes in DriveInfo.GetDrives())
+            foreach (DriveInfo drive in DriveInfo.GetDrives())
             {
-                drives.Add(DriveTypes.Name.ToString());
+                drives.Add(drive.Name);
             }
-            String[] result = drives.ToArray();
-            return result;
+            return drives.ToArray();
         }
 
         private void GetNMTPath()

@@ -253,7 +253,7 @@ namespace NMJToolbox
                         {
                             frmAdd.alInDB.Add("*");
                             frmAdd.alTrackList.Add(drw["VALUE"].ToString());
-                            frmAdd.alFileList.Add(drw["PATH"]).ToString();
+                            frmAdd.alFileList.Add(drw["PATH"]);
                         }
                         frmAdd.sMode = "Add Track";
                         foreach (string sItem in cboAlbumGenre.Items)
@@ -299,7 +299,7 @@ namespace NMJToolbox
                 }
                 catch (Exception ex)
                 {
-                    MessageBox.Show(ex.Message.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                    MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }
                 finally
                 {
@@ -391,7 +391,6 @@ namespace NMJToolbox
                         if (frmImg.sPostPath != "")
                         {
                             toolStripStatusLabel1.Text = "Downloading Poster...";
-                            aFile = null;
                             sInDBFileName = frmImg.sPostPath.Replace("/w92/", "/original/");
                             aFile = NMJCommon.DownloadImage(sInDBFileName);
                             sInDBFileName = sInDBFileName.Substring(sInDBFileName.LastIndexOf("/") + 1);
@@ -415,7 +414,6 @@ namespace NMJToolbox
                         {
                             toolStripStatusLabel1.Text = "Downloading Thumbnail...";
 
-                            aFile = null;
                             sInDBFileName = frmImg.sThumbPath.Replace("/w92/", "/original/");
                             aFile = NMJCommon.DownloadImage(sInDBFileName);
                             sInDBFileName = sInDBFileName.Substring(sInDBFileName.LastIndexOf("/") + 1);
@@ -440,7 +438,6 @@ namespace NMJToolbox
                             toolStripStatusLabel1.Text = "Downloading Wallpaper...";
                             statusStrip1.Update();
 
-                            aFile = null;
                             sInDBFileName = frmImg.sWallPath.Replace("/w300/", "/original/");
                             aFile = NMJCommon.DownloadImage(sInDBFileName);
                             sInDBFileName = sInDBFileName.Substring(sInDBFileName.LastIndexOf("/") + 1);
@@ -605,7 +602,6 @@ namespace NMJToolbox
                     SQLiteCommand cmdCom = new SQLiteCommand("SELECT * FROM MUSIC WHERE MUSIC_ALBUM_ID=@AlbumID");
                     cmdCom.Parameters.AddWithValue("@AlbumID", dataGridView1.SelectedCells[0].Value.ToString());
                     cmdCom.Connection = sqLiteConnection1;
-                    SQLiteDataAdapter adapter = new SQLiteDataAdapter(cmdCom);
                     sqLiteConnection1.Open();
                     try
                     {
@@ -684,8 +680,7 @@ namespace NMJToolbox
                         ProgressBar1.Value += 10;
                         toolStripStatusLabel1.Text = "Getting Version of DB";
                         Application.DoEvents();
-                        bool bVer = CheckDBVersion();
-                        if (bVer == true)
+                        if (CheckDBVersion())
                         {
                             ProgressBar1.Hide();
                             toolStripStatusLabel1.Text = "Viewing SHOW (" + dataGridView1.RowCount.ToString() + " Videos)";

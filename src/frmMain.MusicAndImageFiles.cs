@@ -91,7 +91,6 @@ namespace NMJToolbox
 		{
 			if (tbDBPath.Text != "")			
 			{
-				ArrayList SQLArray = new ArrayList();
 				SQLiteDataReader SQLReader = null;
 				sqLiteConnection1.ConnectionString = "data source=" + tbDBPath.Text;			
 				SQLiteCommand SQLQuery = new SQLiteCommand("SELECT * FROM MUSIC_ATTR WHERE MUSIC_ID=@musicId");
@@ -99,7 +98,6 @@ namespace NMJToolbox
 				// makes SelectedCells[0] throw before the try block.
 				SQLQuery.Parameters.AddWithValue("@musicId", dataGridView1.SelectedCells[0].Value.ToString());
 				SQLQuery.Connection = sqLiteConnection1;			
-				SQLiteDataAdapter SQLAdapter = new SQLiteDataAdapter(SQLQuery);			
 				sqLiteConnection1.Open();
 				try
 				{
@@ -159,12 +157,10 @@ namespace NMJToolbox
 			if (tbDBPath.Text != "")
 			{		
 				int iRowCount = 0;
-				ArrayList SQLArray = new ArrayList();
 				SQLiteDataReader SQLReader = null;
 				SQLiteCommand SQLQuery = new SQLiteCommand("SELECT * FROM MUSIC_ATTR WHERE MUSIC_ALBUM_ID=@albumId");
 				SQLQuery.Parameters.AddWithValue("@albumId", dataGridView1.SelectedCells[0].Value.ToString());
 				SQLQuery.Connection = sqLiteConnection1;			
-				SQLiteDataAdapter SQLAdapter = new SQLiteDataAdapter(SQLQuery);			
 				sqLiteConnection1.Open();
 				try
 				{
@@ -244,7 +240,6 @@ namespace NMJToolbox
 				SQLiteCommand SQLQuery = new SQLiteCommand("SELECT * FROM MUSIC_ATTR WHERE MUSIC_ALBUM_ID=@albumId AND TYPE='ARTIST'");
 				SQLQuery.Parameters.AddWithValue("@albumId", sAlbumID);
 				SQLQuery.Connection = sqLiteConnection1;			
-				SQLiteDataAdapter SQLAdapter = new SQLiteDataAdapter(SQLQuery);			
 				sqLiteConnection1.Open();
 				try
 				{
@@ -317,7 +312,6 @@ namespace NMJToolbox
 				SQLiteCommand SQLQuery = new SQLiteCommand("SELECT * FROM MUSIC WHERE MUSIC_ALBUM_ID=@albumId");
 				SQLQuery.Parameters.AddWithValue("@albumId", sAlbumID);
 				SQLQuery.Connection = sqLiteConnection1;			
-				SQLiteDataAdapter SQLAdapter = new SQLiteDataAdapter(SQLQuery);			
 				sqLiteConnection1.Open();
 				try
 				{
@@ -394,7 +388,7 @@ namespace NMJToolbox
 		
 		private void txtSearch_KeyPress(object sender, System.Windows.Forms.KeyPressEventArgs e)
 		{
-			if (e.KeyChar.ToString() == "\r" )
+			if (e.KeyChar == '\r')
 			{
 				btSearchFwd.Focus();
 				btSearchFwd_Click(this,new EventArgs());
@@ -409,7 +403,6 @@ namespace NMJToolbox
 			SQLiteDataReader SQLReader = null;
 				SQLiteCommand SQLQuery = new SQLiteCommand("SELECT * FROM MUSIC_PERSON");			
 				SQLQuery.Connection = sqLiteConnection1;			
-				SQLiteDataAdapter SQLAdapter = new SQLiteDataAdapter(SQLQuery);			
 				sqLiteConnection1.Open();
 				
 				try
@@ -716,7 +709,6 @@ namespace NMJToolbox
 		private ArrayList GetFileList(string sSection, string sType)
 		{
 			ArrayList FilePath = new ArrayList();	
-			FilePath.Clear();
 			
 			// The media folder sits beside media.db; a path without "\media.db" makes LastIndexOf
 			// return -1 and Substring throw.
@@ -872,7 +864,6 @@ namespace NMJToolbox
 		private void ReadGenres()
 		{
 			string Genre = cboGenreFilter.Text;
-			string tempAlbumGenre = cboAlbumGenre.Text;
 			
 			cboGenreFilter.Items.Clear();
 			cboAlbumGenre.Items.Clear();
@@ -883,7 +874,6 @@ namespace NMJToolbox
 			SQLiteDataReader rdr = null;
 				SQLiteCommand cmd = new SQLiteCommand("SELECT DISTINCT GENRE FROM VIDEO_GENRE");			
 				cmd.Connection = sqLiteConnection1;			
-				SQLiteDataAdapter da = new SQLiteDataAdapter(cmd);			
 				sqLiteConnection1.Open();
 				rdr = cmd.ExecuteReader();
 				while (rdr.Read())
@@ -892,7 +882,6 @@ namespace NMJToolbox
 				}
 				// The reader is disposed before the connection is closed.
 				rdr.Dispose();
-				rdr = null;
 				cmd.Dispose();
 				sqLiteConnection1.Close();
 				if (Genre != "")

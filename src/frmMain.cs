@@ -390,11 +390,11 @@ namespace NMJToolbox
 									}
 								}
 							}
-							catch (Exception psi)
+							catch (Exception ex)
 							{
 								// A failed query is reported, and the grid is left with whatever
 								// columns and rows were added before the failure.
-								MessageBox.Show(psi.Message.ToString(),"Error",MessageBoxButtons.OK, MessageBoxIcon.Hand);
+								MessageBox.Show(ex.Message,"Error",MessageBoxButtons.OK, MessageBoxIcon.Hand);
 							}
 							finally
 							{
@@ -556,8 +556,7 @@ namespace NMJToolbox
 		{
 			if ((dataGridView1.RowCount > 0) && (dataGridView1.SelectedRows.Count > 0) && dataGridView1.SelectedCells[0].Value != null)
 			{
-				int i = tabControl1.SelectedIndex;
-				switch(i)
+				switch (tabControl1.SelectedIndex)
 				{
 					case 0:
 						sPicsection = "video";
@@ -643,7 +642,7 @@ namespace NMJToolbox
 							{
 								// Albums use SELECT *, so cell 0 is the first column of
 								// MUSIC_ALBUM.
-								sSelectedAlbum = dataGridView1.SelectedCells[0].Value.ToString();;
+								sSelectedAlbum = dataGridView1.SelectedCells[0].Value.ToString();
 							}
 							
 							Application.DoEvents();
