@@ -554,7 +554,7 @@ namespace NMJToolbox
 
         private void GetNMTPath()
         {
-            string sPath = "";
+            string sVideoPath = "";
             if (dataGridView1.Rows.Count > 0)
             {
                 SQLiteConnection cnnSQLite = new SQLiteConnection(sqLiteConnection1);
@@ -566,12 +566,12 @@ namespace NMJToolbox
                     object sLocation = cmdSQLite.ExecuteScalar();
                     if (sLocation != null)
                     {
-                        sPath = sLocation.ToString();
-                        sPath = MakeUnsafe(sPath);
-                        sPath = sPath.Replace("/", @"\");
+                        sVideoPath = sLocation.ToString();
+                        sVideoPath = MakeUnsafe(sVideoPath);
+                        sVideoPath = sVideoPath.Replace("/", @"\");
                         foreach (string sDrive in cboActualDrive.Items)
                         {
-                            if (File.Exists(sDrive + sPath) || Directory.Exists(sDrive + sPath))
+                            if (File.Exists(sDrive + sVideoPath) || Directory.Exists(sDrive + sVideoPath))
                             {
                                 cboActualDrive.SelectedIndex = cboActualDrive.FindString(sDrive.Substring(0, 3));
                                 break;
@@ -583,7 +583,7 @@ namespace NMJToolbox
                 {
                     MessageBox.Show(exec.ToString(), "Error retrieving an example video location.", 
                         MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    sPath = "";
+                    sVideoPath = "";
                 }
                 finally
                 {

@@ -328,7 +328,7 @@ namespace NMJToolbox
                     if (dataGridView1.SelectedCells[17].Value.ToString() == "1" || dataGridView1.SelectedCells[17].Value.ToString() == "0" || dataGridView1.SelectedCells[17].Value.ToString() == "3")
                     {
                         string sInDBFileName;
-                        string sPath;
+                        string sSavePath;
                         Image aFile = null;
 
                         frmSelectShowImages frmImg = new frmSelectShowImages();
@@ -401,11 +401,11 @@ namespace NMJToolbox
                                 sz.Height = 185;
                                 sz.Width = 124;
                                 aFile = resizeImage(aFile, sz);
-                                sPath = GetSaveImagePath(iPosterCol, sPicsection, "poster") + sInDBFileName;
-                                sPath = GetImageName(sPath);
+                                sSavePath = GetSaveImagePath(iPosterCol, sPicsection, "poster") + sInDBFileName;
+                                sSavePath = GetImageName(sSavePath);
 
-                                using (Bitmap bmSave = new Bitmap(aFile)) { saveJpeg(sPath, bmSave, trkQuality.Value); }
-                                dataGridView1.SelectedCells[iPosterCol].Value = GetDBImagePath(sPath, sInDBFileName);
+                                using (Bitmap bmSave = new Bitmap(aFile)) { saveJpeg(sSavePath, bmSave, trkQuality.Value); }
+                                dataGridView1.SelectedCells[iPosterCol].Value = GetDBImagePath(sSavePath, sInDBFileName);
                             }
                             ProgressBar1.Value += 1;
                             statusStrip1.Update();
@@ -424,11 +424,11 @@ namespace NMJToolbox
                                 sz.Height = 185;
                                 sz.Width = 124;
                                 aFile = resizeImage(aFile, sz);
-                                sPath = GetSaveImagePath(iThumbCol, sPicsection, "thumbnail") + sInDBFileName;
-                                sPath = GetImageName(sPath);
+                                sSavePath = GetSaveImagePath(iThumbCol, sPicsection, "thumbnail") + sInDBFileName;
+                                sSavePath = GetImageName(sSavePath);
 
-                                using (Bitmap bmSave = new Bitmap(aFile)) { saveJpeg(sPath, bmSave, trkQuality.Value); }
-                                dataGridView1.SelectedCells[iThumbCol].Value = GetDBImagePath(sPath, sInDBFileName);
+                                using (Bitmap bmSave = new Bitmap(aFile)) { saveJpeg(sSavePath, bmSave, trkQuality.Value); }
+                                dataGridView1.SelectedCells[iThumbCol].Value = GetDBImagePath(sSavePath, sInDBFileName);
                             }
                             ProgressBar1.Value += 1;
                             statusStrip1.Update();
@@ -450,15 +450,15 @@ namespace NMJToolbox
                                 Size sz = new Size();
                                 sz.Height = 720;
                                 sz.Width = 1280;
-                                bool aspectbackup = chkDisableResize.Checked;
+                                bool bDisableResizeBackup = chkDisableResize.Checked;
                                 chkDisableResize.Checked = false;
                                 aFile = resizeImage(aFile, sz);
-                                chkDisableResize.Checked = aspectbackup;
-                                sPath = GetSaveImagePath(iWallCol, sPicsection, "wallpaper") + sInDBFileName;
-                                sPath = GetImageName(sPath);
+                                chkDisableResize.Checked = bDisableResizeBackup;
+                                sSavePath = GetSaveImagePath(iWallCol, sPicsection, "wallpaper") + sInDBFileName;
+                                sSavePath = GetImageName(sSavePath);
 
-                                using (Bitmap bmSave = new Bitmap(aFile)) { saveJpeg(sPath, bmSave, trkQuality.Value); }
-                                dataGridView1.SelectedCells[iWallCol].Value = GetDBImagePath(sPath, sInDBFileName);
+                                using (Bitmap bmSave = new Bitmap(aFile)) { saveJpeg(sSavePath, bmSave, trkQuality.Value); }
+                                dataGridView1.SelectedCells[iWallCol].Value = GetDBImagePath(sSavePath, sInDBFileName);
                             }
                             ProgressBar1.Value += 1;
                             statusStrip1.Update();
@@ -488,31 +488,31 @@ namespace NMJToolbox
 
             private void frmMain_Shown(object sender, EventArgs e)
             {
-                string sError = "";
+                string sEmpty = "";
 
-                if (NMJCommon.GetParam("MainWindowWidth", sError) != "")
+                if (NMJCommon.GetParam("MainWindowWidth", sEmpty) != "")
                 {
-                    this.Width = Convert.ToInt32(NMJCommon.GetParam("MainWindowWidth", sError));
+                    this.Width = Convert.ToInt32(NMJCommon.GetParam("MainWindowWidth", sEmpty));
                 }
 
-                if (NMJCommon.GetParam("MainWindowHeight", sError) != "")
+                if (NMJCommon.GetParam("MainWindowHeight", sEmpty) != "")
                 {
-                    this.Height = Convert.ToInt32(NMJCommon.GetParam("MainWindowHeight", sError));
+                    this.Height = Convert.ToInt32(NMJCommon.GetParam("MainWindowHeight", sEmpty));
                 }
 
-                if (NMJCommon.GetParam("MainWindowPosX", sError) != "")
+                if (NMJCommon.GetParam("MainWindowPosX", sEmpty) != "")
                 {
-                    this.Left = Convert.ToInt32(NMJCommon.GetParam("MainWindowPosX", sError));
+                    this.Left = Convert.ToInt32(NMJCommon.GetParam("MainWindowPosX", sEmpty));
                 }
 
-                if (NMJCommon.GetParam("MainWindowPosY", sError) != "")
+                if (NMJCommon.GetParam("MainWindowPosY", sEmpty) != "")
                 {
-                    this.Top = Convert.ToInt32(NMJCommon.GetParam("MainWindowPosY", sError));
+                    this.Top = Convert.ToInt32(NMJCommon.GetParam("MainWindowPosY", sEmpty));
                 }
 
-                if (NMJCommon.GetParam("MainSplitterDistance", sError) != "")
+                if (NMJCommon.GetParam("MainSplitterDistance", sEmpty) != "")
                 {
-                    splitContainer1.SplitterDistance = Convert.ToInt32(NMJCommon.GetParam("MainSplitterDistance", sError));
+                    splitContainer1.SplitterDistance = Convert.ToInt32(NMJCommon.GetParam("MainSplitterDistance", sEmpty));
                 }
 
                 if (MediaInfoCheck() == false)

@@ -17,39 +17,39 @@ namespace NMJToolbox
 	{
 		private void ResizeTabImages()
 		{
-			// Both factors scale the artwork boxes: iAR by available width against a reference
-			// width, iFontAR by available height against 200. The smaller one wins, so the images
+			// Both factors scale the artwork boxes: dWidthAR by available width against a reference
+			// width, dHeightAR by available height against 200. The smaller one wins, so the images
 			// fit both ways.
-			double iAR, iFontAR;
+			double dWidthAR, dHeightAR;
 			switch (tabControl1.SelectedIndex)
 			{
 				case 0:
 					// Video tabs keep 273 pixels for the details panel, so the reference width is
 					// 623. A 1169-wide page gives (1169-273)/623 ≈ 1.44.
-					iAR = System.Convert.ToDouble(tpVideo.Width - 273) / 623.0;
-					iFontAR = (tpVideo.Height - 31);
+					dWidthAR = System.Convert.ToDouble(tpVideo.Width - 273) / 623.0;
+					dHeightAR = (tpVideo.Height - 31);
 					break;
 				case 1:
-					iAR = System.Convert.ToDouble(tpVidEpisode.Width - 273) / 623.0;
-					iFontAR = (tpVidEpisode.Height - 31);
+					dWidthAR = System.Convert.ToDouble(tpVidEpisode.Width - 273) / 623.0;
+					dHeightAR = (tpVidEpisode.Height - 31);
 					break;
 				case 2:
-					iAR = System.Convert.ToDouble(tpMusicA.Width) / 896.0;
-					iFontAR = (tpMusicA.Height - 31);
+					dWidthAR = System.Convert.ToDouble(tpMusicA.Width) / 896.0;
+					dHeightAR = (tpMusicA.Height - 31);
 					break;
 				case 3:
-					iAR = System.Convert.ToDouble(tpMusicTrack.Width) / 896.0;
-					iFontAR = (tpMusicTrack.Height - 31);
+					dWidthAR = System.Convert.ToDouble(tpMusicTrack.Width) / 896.0;
+					dHeightAR = (tpMusicTrack.Height - 31);
 					break;
 				default:
 					return;
 			}
 			// A 431-high page gives (431-31)/200 = 2.0 here, so with the width factor above dAR
 			// would be 1.44.
-			iFontAR = iFontAR / 200;
+			dHeightAR = dHeightAR / 200;
 			double dAR;
-			if (iAR > iFontAR) { dAR = iFontAR; }
-			else { dAR = iAR; }
+			if (dWidthAR > dHeightAR) { dAR = dHeightAR; }
+			else { dAR = dWidthAR; }
 			// Each picture box keeps its own base size at scale 1, for example 124x180 for the
 			// video thumbnail, and every box is resized whatever tab is shown. Each next box
 			// starts 4 pixels right of the one before.
@@ -234,7 +234,7 @@ namespace NMJToolbox
 		{
 			if (tbDBPath.Text != "")			
 			{
-				ArrayList SQLArray = new ArrayList();
+				ArrayList alPersonID = new ArrayList();
 				SQLiteDataReader SQLReader = null;
 				sqLiteConnection1.ConnectionString = "data source=" + tbDBPath.Text;			
 				SQLiteCommand SQLQuery = new SQLiteCommand("SELECT * FROM MUSIC_ATTR WHERE MUSIC_ALBUM_ID=@albumId AND TYPE='ARTIST'");
@@ -247,7 +247,7 @@ namespace NMJToolbox
 					SQLReader = SQLQuery.ExecuteReader();
 					while (SQLReader.Read())
 					{
-						SQLArray.Add(SQLReader.GetValue(5).ToString());
+						alPersonID.Add(SQLReader.GetValue(5).ToString());
 					}
 				}
 				catch (Exception ex)
@@ -284,9 +284,9 @@ namespace NMJToolbox
 							// The loop stops at Count-1, so the last ARTIST row read for the album
 							// is never deleted and stays as the single artist. With rows for
 							// persons 4, 9 and 12, only 4 and 9 are removed.
-							for(int i = 0; i < SQLArray.Count-1; i++)
+							for(int i = 0; i < alPersonID.Count-1; i++)
 							{
-								parameter.Value = SQLArray[i].ToString();
+								parameter.Value = alPersonID[i].ToString();
 								command.ExecuteNonQuery();
 							}
 						}
@@ -560,16 +560,16 @@ namespace NMJToolbox
 		}
 
 		
-		private string GetImageName(string Path)
+		private string GetImageName(string sImagePath)
 		{
 			// Import exisitng filename and check if it exists in the directory
 			// if so, then append a timestamp to the filename
 		
-			string tPath = Path;
+			string tPath = sImagePath;
 
 			// Check that destination directory for the image exists.
-			if (!Directory.Exists(Path.Substring(0,Path.LastIndexOf("\\"))))
-			{ Directory.CreateDirectory(Path.Substring(0,Path.LastIndexOf("\\"))); }
+			if (!Directory.Exists(sImagePath.Substring(0,sImagePath.LastIndexOf("\\"))))
+			{ Directory.CreateDirectory(sImagePath.Substring(0,sImagePath.LastIndexOf("\\"))); }
 
 			 try
 			 {
@@ -580,20 +580,20 @@ namespace NMJToolbox
 				while(((chkOverwriteImage.Checked == false) && (File.Exists(tPath)))
 				      || ((chkOverwriteImage.Checked == true) && (File.Exists(tPath)) 
 				      && ((File.GetAttributes(tPath) & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)))
-				{	tPath = Path.Substring(0,Path.LastIndexOf(".jpg")) + DateTime.Now.ToString("HHmmssfff") + ".jpg";}
+				{	tPath = sImagePath.Substring(0,sImagePath.LastIndexOf(".jpg")) + DateTime.Now.ToString("HHmmssfff") + ".jpg";}
 			 }
 			catch (Exception excep)
 			{ MessageBox.Show(excep.Message,"Error",MessageBoxButtons.OK,MessageBoxIcon.Error);
-			return Path;}
+			return sImagePath;}
 			return tPath;
 		}
 		
-		private string ExtractImageName(int sColumn, string[] filenames)
+		private string ExtractImageName(int iColumn, string[] filenames)
 		{
 			string tPath;
 		// when the image in the database is blank, or the "use original" checkbox is checked, 
 					// then use the image path, else use the image from the field.
-					if ((dataGridView1.SelectedCells[sColumn].Value.ToString() == "" )
+					if ((dataGridView1.SelectedCells[iColumn].Value.ToString() == "" )
 					    || (chkOrigImageName.Checked == true))
 					{
 						// The name is the part after the last backslash or slash of the first dropped
@@ -602,12 +602,12 @@ namespace NMJToolbox
 					}
 					else
 					{
-						tPath = dataGridView1.SelectedCells[sColumn].Value.ToString().Substring(dataGridView1.SelectedCells[sColumn].Value.ToString().LastIndexOf("/")+1);
+						tPath = dataGridView1.SelectedCells[iColumn].Value.ToString().Substring(dataGridView1.SelectedCells[iColumn].Value.ToString().LastIndexOf("/")+1);
 					}
 			return tPath;		
 		}
 		
-		private string GetDBImagePath(string sPath, string sImageName)
+		private string GetDBImagePath(string sImagePath, string sImageName)
 		{
 			string dbPath;
 			
@@ -615,11 +615,11 @@ namespace NMJToolbox
 			{
 				// For the media folder destination the stored path starts at "nmj_database\media".
 				// Otherwise the drive root in the Actual NMT Drive box, such as "E:\", is dropped.
-				dbPath = sPath.Substring(sPath.IndexOf("nmj_database\\media"));
+				dbPath = sImagePath.Substring(sImagePath.IndexOf("nmj_database\\media"));
 			}
 			else
 			{
-				dbPath = sPath.Substring(cboActualDrive.Text.Length);
+				dbPath = sImagePath.Substring(cboActualDrive.Text.Length);
 			}
 			dbPath = dbPath.Replace("\\","/");
 			return dbPath;
@@ -712,11 +712,11 @@ namespace NMJToolbox
 			
 			// The media folder sits beside media.db; a path without "\media.db" makes LastIndexOf
 			// return -1 and Substring throw.
-			string sPath = (tbDBPath.Text).Substring(0,(tbDBPath.Text).LastIndexOf("\\media.db"));
-			sPath = sPath + "\\media\\";
+			string sMediaFolder = (tbDBPath.Text).Substring(0,(tbDBPath.Text).LastIndexOf("\\media.db"));
+			sMediaFolder = sMediaFolder + "\\media\\";
 			if (sSection != "" && sType != "" && tbDBPath.Text != "")
 			{
-				DirectoryInfo dir = new DirectoryInfo(sPath + "\\" + sSection + "\\" + sType);
+				DirectoryInfo dir = new DirectoryInfo(sMediaFolder + "\\" + sSection + "\\" + sType);
 				if (Directory.Exists(dir.ToString()))
 				{
 					FileInfo[] filenames = dir.GetFiles("*.jpg");
