@@ -282,12 +282,12 @@ namespace NMJToolbox
                     alMediaInfo.Add(EscapeSql(oMediaInfo.Get(StreamKind.Video, 0, "Height")));
                     alMediaInfo.Add(EscapeSql(oMediaInfo.Get(StreamKind.Video, 0, "DisplayAspectRatio")));
                     alMediaInfo.Add(EscapeSql(oMediaInfo.Get(StreamKind.General, 0, "Format")));
-                    string sSystem = oMediaInfo.Get(StreamKind.Video, 0, "Format");
-                    if (sSystem == "")
+                    string sVideoCodec = oMediaInfo.Get(StreamKind.Video, 0, "Format");
+                    if (sVideoCodec == "")
                     {
-                        sSystem = oMediaInfo.Get(StreamKind.Video, 0, "Format_Commercial");
+                        sVideoCodec = oMediaInfo.Get(StreamKind.Video, 0, "Format_Commercial");
                     }
-                    alMediaInfo.Add(EscapeSql(sSystem));
+                    alMediaInfo.Add(EscapeSql(sVideoCodec));
                     alMediaInfo.Add(EscapeSql(oMediaInfo.Get(StreamKind.Video, 0, "FrameRate")));
 
                     string sDuration = oMediaInfo.Get(StreamKind.General, 0, "Duration");
@@ -373,8 +373,7 @@ namespace NMJToolbox
                     if (dgFileList.Rows[y].Cells[0].Value.ToString() != "*")
                     {
                         string sQRealPath = GetRealPath(dgFileList.Rows[y].Cells["PATH"].Value.ToString());                        
-                        DataTable dt = new DataTable();
-                        dt = NMJCommon.GetTable("SELECT PATH FROM VIDEO", sDBPath);
+                        DataTable dt = NMJCommon.GetTable("SELECT PATH FROM VIDEO", sDBPath);
                         DataRow[] foundRows = dt.Select(String.Format("{0} LIKE '%{1}%'", "PATH", NMJCommon.EscapeBrackets(sQRealPath)));
                         if (foundRows.GetLength(0) > 0)
                         {
@@ -393,7 +392,7 @@ namespace NMJToolbox
         {
             sSQLValues = "";
             sSQLFields = "";
-            string sMovieTTID = "";
+            string sMovieID = "";
             DataSet dSet = new DataSet("Movies");
             
             HttpWebRequest oReq;
@@ -411,7 +410,7 @@ namespace NMJToolbox
             catch (WebException ex)
             {
                 MessageBox.Show("TheMovieDB could not be reached (" + ex.Message + ").", "Movie lookup failed", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                return sMovieTTID;
+                return sMovieID;
             }
             using (oResp)
             {
@@ -495,7 +494,7 @@ namespace NMJToolbox
                             
                             if (dSet.Tables["movie"].Rows[iSelectedMovieIndex]["id"].ToString() != "")
                             {
-                                sMovieTTID = dSet.Tables["movie"].Rows[iSelectedMovieIndex]["id"].ToString();
+                                sMovieID = dSet.Tables["movie"].Rows[iSelectedMovieIndex]["id"].ToString();
                             }
 
                         }
@@ -510,7 +509,7 @@ namespace NMJToolbox
                     }
                 }
             }
-            return sMovieTTID;
+            return sMovieID;
         }
 
         private void btRemoveEpisode_Click(object sender, EventArgs e)
@@ -576,11 +575,11 @@ namespace NMJToolbox
 
         private string TVSearch(string SeriesName, string IMDBID)
         {
-            DataColumnCollection iSeriesCollumns = null;
-            DataColumnCollection iEpisodeCollumns = null;
+            DataColumnCollection dcSeriesColumns = null;
+            DataColumnCollection dcEpisodeColumns = null;
             sSQLValues = "";
             sSQLFields = "";
-            string sTVTTID = "";
+            string sSeriesID = "";
             int iSelectedSerie;
             HttpWebResponse oResp;
             StreamReader sr;
@@ -614,12 +613,12 @@ namespace NMJToolbox
                                 iSelectedSerie = 0;
                             }
 
-                            sTVTTID = dSet.Tables["Series"].Rows[iSelectedSerie]["seriesid"].ToString();
+                            sSeriesID = dSet.Tables["Series"].Rows[iSelectedSerie]["seriesid"].ToString();
                             //Now get more details TV show with all episodes:
-                            if (sTVTTID != "")
+                            if (sSeriesID != "")
                             {
                                 dSet.Clear();
-                                oReq = (HttpWebRequest)HttpWebRequest.Create("http://www.thetvdb.com/api/YOUR_TVDB_API_KEY/series/" + sTVTTID + "/all/");
+                                oReq = (HttpWebRequest)HttpWebRequest.Create("http://www.thetvdb.com/api/YOUR_TVDB_API_KEY/series/" + sSeriesID + "/all/");
                                 using (oResp = (HttpWebResponse)oReq.GetResponse())
                                 {
                                     using (sr = new StreamReader(oResp.GetResponseStream()))
@@ -627,8 +626,8 @@ namespace NMJToolbox
                                         try
                                         {
                                             dSet.ReadXml(sr);
-                                            iSeriesCollumns = dSet.Tables["Series"].Columns;
-                                            iEpisodeCollumns = dSet.Tables["Episode"].Columns;
+                                            dcSeriesColumns = dSet.Tables["Series"].Columns;
+                                            dcEpisodeColumns = dSet.Tables["Episode"].Columns;
                                             if (dSet.Tables.Contains("Series") && dSet.Tables.Contains("Episode"))
                                             {
                                                 Debug.WriteLine("Series: " + dSet.Tables["Series"].Rows[0]["SeriesName"] + " contains " + dSet.Tables["Episode"].Rows.Count + " episodes");
@@ -651,7 +650,7 @@ namespace NMJToolbox
                                     tbTitle.Text = NMJCommon.MakeSafe(dSet.Tables["Series"].Rows[iSelectedSerie]["SeriesName"].ToString());
                                 }
 
-                                if (iSeriesCollumns.Contains("IMDB_ID"))
+                                if (dcSeriesColumns.Contains("IMDB_ID"))
                                 {
                                     if (dSet.Tables["Series"].Rows[iSelectedSerie]["IMDB_ID"].ToString() != "")
                                     {
@@ -699,7 +698,7 @@ namespace NMJToolbox
 
                                 if (dSet.Tables["movie"].Rows[iSelectedSerie]["id"].ToString() != "")
                                 {
-                                    sTVTTID = dSet.Tables["movie"].Rows[iSelectedSerie]["id"].ToString();
+                                    sSeriesID = dSet.Tables["movie"].Rows[iSelectedSerie]["id"].ToString();
                                 }
 
                             }
@@ -715,13 +714,13 @@ namespace NMJToolbox
                     }
                 }
             }
-            return sTVTTID;
+            return sSeriesID;
         }
 
         private void DoMovie()
         {
             OKPressed = true;
-            string sMovieTTID = "";
+            string sMovieID = "";
             bool Completed = true;
             ArrayList alMediaInfo = new ArrayList();
             string sSQLDT = DateTime.Now.ToString("s");
@@ -854,9 +853,8 @@ namespace NMJToolbox
 
                         if (alSubtitles.Count > 0)
                         {
-                            DataTable dt = new DataTable();
                             sSQL = "SELECT VIDEO_ID FROM VIDEO WHERE SHOW_ID='" + sShowID + "' AND PATH='" + GetRealPath(dgFileList.Rows[i].Cells[2].Value.ToString()) + "' LIMIT 1";
-                            dt = NMJCommon.GetTable(sSQL, sDBPath);
+                            DataTable dt = NMJCommon.GetTable(sSQL, sDBPath);
                             string sVideoID = dt.Rows[0]["VIDEO_ID"].ToString();
                             UpdateSubtitles(sVideoID);
                         }
@@ -890,11 +888,11 @@ namespace NMJToolbox
                     statusStrip1.Update();
                     if (tbTTID.Text != "")
                     {
-                        sMovieTTID = MovieSearch(true, tbTTID.Text);
+                        sMovieID = MovieSearch(true, tbTTID.Text);
                     }
                     else if (tbTitle.Text != "")
                     {
-                        sMovieTTID = MovieSearch(false, tbTitle.Text);
+                        sMovieID = MovieSearch(false, tbTitle.Text);
                     }
 
 
@@ -911,7 +909,7 @@ namespace NMJToolbox
                                     "VALUES (" + sSQLValues + "," +
                                         "'" + dgFileList.RowCount + "'," +
                                         "'" + dgFileList.RowCount + "'," +
-                                        "'" + cboVidType.SelectedIndex + "', '" + sSQLDT + "', '" + "99')";
+                                        "'" + cboVidType.SelectedIndex + "', '" + sSQLDT + "', '99')";
                     }
                     else
                     {
@@ -919,7 +917,7 @@ namespace NMJToolbox
                                     "VALUES ('" + NMJCommon.MakeSafe(tbTitle.Text) + "','" + NMJCommon.ProcessArticle(NMJCommon.MakeSafe(tbTitle.Text)) + "'," +
                                         "'" + dgFileList.RowCount + "'," +
                                         "'" + dgFileList.RowCount + "'," +
-                                        "'" + cboVidType.SelectedIndex + "', '" + sSQLDT + "', '" + "99')";
+                                        "'" + cboVidType.SelectedIndex + "', '" + sSQLDT + "', '99')";
                     }
                     NMJCommon.ExecuteSQL(sSQL, sDBPath);
                     if (progressBar1.Value < progressBar1.Maximum)
@@ -927,8 +925,7 @@ namespace NMJToolbox
                         progressBar1.Value = progressBar1.Value + 1;
                     }
 
-                    DataTable dtSHOW = new DataTable();
-                    dtSHOW = NMJCommon.GetTable("SELECT SHOW_ID FROM SHOW WHERE UPDATE_STATE = '99'", sDBPath);
+                    DataTable dtSHOW = NMJCommon.GetTable("SELECT SHOW_ID FROM SHOW WHERE UPDATE_STATE = '99'", sDBPath);
                     sShowID = dtSHOW.Rows[0]["SHOW_ID"].ToString();
                     if (progressBar1.Value < progressBar1.Maximum)
                     {
@@ -1053,9 +1050,8 @@ namespace NMJToolbox
 
                         NMJCommon.ExecuteSQL(sSQL, sDBPath);
 
-                        DataTable dt = new DataTable();
                         sSQL = "SELECT VIDEO_ID FROM VIDEO WHERE SHOW_ID='" + sShowID + "' AND PATH='" + GetRealPath(dgFileList.Rows[i].Cells[2].Value.ToString()) + "' LIMIT 1";
-                        dt = NMJCommon.GetTable(sSQL, sDBPath);
+                        DataTable dt = NMJCommon.GetTable(sSQL, sDBPath);
                         string sVideoID = dt.Rows[0]["VIDEO_ID"].ToString();
                         tsLabel.Text = "Adding Show Synopsis";
                         statusStrip1.Update();
@@ -1075,7 +1071,7 @@ namespace NMJToolbox
                     }
                     tsLabel.Text = "Adding CAST Info";
                     statusStrip1.Update();
-                    NMJCommon.AddCast(sMovieTTID, sShowID, alIDs, sDBPath);
+                    NMJCommon.AddCast(sMovieID, sShowID, alIDs, sDBPath);
                     if (progressBar1.Value < progressBar1.Maximum)
                     {
                         progressBar1.Value = progressBar1.Value + 1;
@@ -1206,7 +1202,6 @@ namespace NMJToolbox
                                 }
                             }
 
-                        sVideoFile = dgFileList.Rows[i].Cells[2].Value.ToString();
                         alMediaInfo = new ArrayList();
                         if (sVideoFile != "" && sVideoFile.Substring(sVideoFile.LastIndexOf(".")) != ".iso")
                         {
@@ -1285,9 +1280,8 @@ namespace NMJToolbox
 
                         if (alSubtitles.Count > 0)
                         {
-                            DataTable dt = new DataTable();
                             sSQL = "SELECT VIDEO_ID FROM VIDEO WHERE SHOW_ID='" + sShowID + "' AND PATH='" + GetRealPath(dgFileList.Rows[i].Cells[2].Value.ToString()) + "' LIMIT 1";
-                            dt = NMJCommon.GetTable(sSQL, sDBPath);
+                            DataTable dt = NMJCommon.GetTable(sSQL, sDBPath);
                             string sVideoID = dt.Rows[0]["VIDEO_ID"].ToString();
                             UpdateSubtitles(sVideoID);
                         }
@@ -1325,7 +1319,7 @@ namespace NMJToolbox
                                     "VALUES (" + sSQLValues + "," +
                                         "'" + dgFileList.RowCount + "'," +
                                         "'" + dgFileList.RowCount + "'," +
-                                        "'" + cboVidType.SelectedIndex + "', '" + sSQLDT + "', '" + "99')";
+                                        "'" + cboVidType.SelectedIndex + "', '" + sSQLDT + "', '99')";
                     }
                     else
                     {
@@ -1333,7 +1327,7 @@ namespace NMJToolbox
                                     "VALUES ('" + NMJCommon.MakeSafe(tbTitle.Text) + "','" + NMJCommon.ProcessArticle(NMJCommon.MakeSafe(tbTitle.Text)) + "'," +
                                         "'" + dgFileList.RowCount + "'," +
                                         "'" + dgFileList.RowCount + "'," +
-                                        "'" + cboVidType.SelectedIndex + "', '" + sSQLDT + "', '" + "99')";
+                                        "'" + cboVidType.SelectedIndex + "', '" + sSQLDT + "', '99')";
                     }
                     NMJCommon.ExecuteSQL(sSQL, sDBPath);
                     if (progressBar1.Value < progressBar1.Maximum)
@@ -1341,8 +1335,7 @@ namespace NMJToolbox
                         progressBar1.Value = progressBar1.Value + 1;
                     }
 
-                    DataTable dtSHOW = new DataTable();
-                    dtSHOW = NMJCommon.GetTable("SELECT SHOW_ID FROM SHOW WHERE UPDATE_STATE = '99'", sDBPath);
+                    DataTable dtSHOW = NMJCommon.GetTable("SELECT SHOW_ID FROM SHOW WHERE UPDATE_STATE = '99'", sDBPath);
                     sShowID = dtSHOW.Rows[0]["SHOW_ID"].ToString();
                     if (progressBar1.Value < progressBar1.Maximum)
                     {
@@ -1486,9 +1479,8 @@ namespace NMJToolbox
 
                         NMJCommon.ExecuteSQL(sSQL, sDBPath);
 
-                        DataTable dt = new DataTable();
                         sSQL = "SELECT VIDEO_ID FROM VIDEO WHERE SHOW_ID='" + sShowID + "' AND PATH='" + GetRealPath(dgFileList.Rows[i].Cells[2].Value.ToString()) + "' LIMIT 1";
-                        dt = NMJCommon.GetTable(sSQL, sDBPath);
+                        DataTable dt = NMJCommon.GetTable(sSQL, sDBPath);
                         string sVideoID = dt.Rows[0]["VIDEO_ID"].ToString();
                         tsLabel.Text = "Adding Show Synopsis";
                         statusStrip1.Update();
@@ -1556,10 +1548,10 @@ namespace NMJToolbox
 
         private string GetEpisodeName(string sFilename, string sExtractType)
         {
-            string sShowName = sFilename.Substring(sFilename.LastIndexOf(@"\") + 1, sFilename.LastIndexOf(".") - (sFilename.LastIndexOf(@"\") + 1));
+            string sFileTitle = sFilename.Substring(sFilename.LastIndexOf(@"\") + 1, sFilename.LastIndexOf(".") - (sFilename.LastIndexOf(@"\") + 1));
 
             string pattern = @"^(.*)S(\d{2})E(\d{2})(.*)";
-            Match m = Regex.Match(sShowName, pattern);
+            Match m = Regex.Match(sFileTitle, pattern);
 
             if (m.Success)
             {
@@ -1569,13 +1561,11 @@ namespace NMJToolbox
                 }
                 if (sExtractType == "SeasonNo")
                 {
-                    int iNo = Convert.ToInt32(m.Groups[2].Value);
-                    return iNo.ToString();
+                    return Convert.ToInt32(m.Groups[2].Value).ToString();
                 }
                 if (sExtractType == "EpisodeNo")
                 {
-                    int iNo = Convert.ToInt32(m.Groups[3].Value);
-                    return iNo.ToString();
+                    return Convert.ToInt32(m.Groups[3].Value).ToString();
                 }
                 if (sExtractType == "EpisodeTitle")
                 {
@@ -1595,7 +1585,7 @@ namespace NMJToolbox
             }
             if (sExtractType == "Show" || sExtractType == "EpisodeTitle")
             {
-                return sShowName;
+                return sFileTitle;
             }
             else
             {
