@@ -91,7 +91,7 @@ namespace NMJToolbox
             }
             catch (Exception ex)
             {
-                MessageBox.Show(ex.Message.ToString(), "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
             finally
             {
@@ -122,8 +122,7 @@ namespace NMJToolbox
 
                     string sSQL = "";
                     bool bWritten = true;
-                    int iRow = 0;
-                    DataRow movie = dsMovie.Tables["movie"].Rows[iRow];
+                    DataRow movie = dsMovie.Tables["movie"].Rows[0];
                     List<SQLiteParameter> showParams = new List<SQLiteParameter>();
                     if (movie["name"].ToString() != "" && chkTitle.Checked)
                     {
@@ -156,7 +155,7 @@ namespace NMJToolbox
                     {
                         // The synopsis row is updated if one exists for this show and inserted if
                         // not. If the check itself fails, it reports false, so an insert is tried.
-                        if (ReadShowPlot(sShowID))
+                        if (ShowPlotExists(sShowID))
                         {
                             sSQL = "UPDATE VIDEO_SYNOPSIS SET CONTENT=@content";
                             sSQL = sSQL + " WHERE SHOW_ID=@showId";
@@ -250,7 +249,7 @@ namespace NMJToolbox
             }
         }
 
-        private bool ReadShowPlot(string sShowID)
+        private bool ShowPlotExists(string sShowID)
         {
             bool bFound = false;
             if (sqLiteConnection1.ConnectionString != "")

@@ -155,8 +155,8 @@ namespace NMJToolbox
 				return dtImages;
 			}
 			using (webresMovieLookup) {
-				using (StreamReader result3 = new StreamReader(webresMovieLookup.GetResponseStream())) {
-					dsMovie.ReadXml(result3);
+				using (StreamReader reader = new StreamReader(webresMovieLookup.GetResponseStream())) {
+					dsMovie.ReadXml(reader);
 					if (dsMovie.Tables.Contains("image")) {
 						dtImages = dsMovie.Tables["image"];
 					}
